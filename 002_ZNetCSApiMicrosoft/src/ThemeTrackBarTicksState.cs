@@ -1,0 +1,10 @@
+namespace ZNetCS.Api.Microsoft
+{
+    /// <summary>
+    /// Tick marks have a single state.
+    /// </summary>
+    public enum ThemeTrackBarTicksState
+    {
+        TssNormal = 1,
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZNetCS.Api.Microsoft
+{
+    /// <summary>
+    /// The vertical track part has a single state.
+    /// </summary>
+    public enum ThemeTrackBarTrackVertState
+    {
+        TrvsNormal = 1,
+    }
+}

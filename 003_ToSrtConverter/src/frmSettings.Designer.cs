@@ -1,0 +1,769 @@
+using System;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.Linq;
+using System.Resources;
+using System.Text;
+using System.Windows.Forms;
+
+using ZNetCS.ToSrtConverter.Service;
+using ZNetCS.Utilities.Collections;
+using ZNetCS.Utilities.IO;
+
+/// <content>Provides the <see cref="SettingsForm" /> class.</content>
+internal sealed class SettingsForm : Form
+{
+    private IContainer components;
+    private ZNetCS.Utilities.Forms.DataGridView dgvPaths;
+    private Label lblAuthentication;
+    private CheckBox cbUseMicrosoftAuthentication;
+    private CheckBox cbDeleteOriginalFiles;
+    private Button btnDestinationPath;
+    private Button btnBackupPath;
+    private TextBox tbDestinationPath;
+    private TextBox tbBackupPath;
+    private Label lblDestinationPath;
+    private Label lblBackupPath;
+    private Button btnClose;
+    private Button btnAdd;
+    private Button btnRemove;
+    private DataGridViewTextBoxColumn clmSourcePath;
+    private DataGridViewButtonColumn clmBrowse;
+    private CheckBox cbTranslate;
+    private GroupBox gbPaths;
+    private GroupBox gbFiles;
+    private CheckBox cbMonitor;
+    private ToolTip tipHelp;
+    private GroupBox gbEncoding;
+    private Label lblOutputEncoding;
+    private ComboBox cbOutputEncoding;
+    private Label lblInputEncoding;
+    private ComboBox cbInputEncoding;
+    private CheckBox cbUseOutputWriteThrough;
+    private TextBox tbMediaInfoExePath;
+    private Label lblMediaInfoExePath;
+    private Button btnMediaInfoExePath;
+    private CheckBox cbIncludeMediaInfoInfo;
+    private readonly ISettings settings;
+
+    public SettingsForm(ISettings settings)
+    {
+        this.settings = settings;
+        this.InitializeComponent();
+    }
+
+    /// <summary>
+    /// Clean up any resources being used.
+    /// </summary>
+    /// <param name="disposing"><c>true</c> if managed resources should be disposed; otherwise, <c>false</c>.</param>
+    protected override void Dispose(Boolean disposing)
+    {
+        if (disposing && components != null)
+        {
+            components.Dispose();
+        }
+
+        base.Dispose(disposing);
+    }
+
+    #region Windows Form Designer generated code
+
+    /// <summary>
+    /// Required method for Designer support - do not modify
+    /// the contents of this method with the code editor.
+    /// </summary>
+    private void InitializeComponent()
+    {
+        this.components = new System.ComponentModel.Container();
+        var resources = new ComponentResourceManager(typeof(SettingsForm));
+        var _dataGridViewCellStyle = new DataGridViewCellStyle();
+        this.lblAuthentication = new Label();
+        this.cbUseMicrosoftAuthentication = new CheckBox();
+        this.cbDeleteOriginalFiles = new CheckBox();
+        this.btnDestinationPath = new Button();
+        this.btnBackupPath = new Button();
+        this.tbDestinationPath = new TextBox();
+        this.tbBackupPath = new TextBox();
+        this.lblDestinationPath = new Label();
+        this.lblBackupPath = new Label();
+        this.btnClose = new Button();
+        this.dgvPaths = new ZNetCS.Utilities.Forms.DataGridView();
+        this.clmSourcePath = new DataGridViewTextBoxColumn();
+        this.clmBrowse = new DataGridViewButtonColumn();
+        this.btnAdd = new Button();
+        this.btnRemove = new Button();
+        this.cbTranslate = new CheckBox();
+        this.gbPaths = new GroupBox();
+        this.tbMediaInfoExePath = new TextBox();
+        this.lblMediaInfoExePath = new Label();
+        this.btnMediaInfoExePath = new Button();
+        this.cbIncludeMediaInfoInfo = new CheckBox();
+        this.gbFiles = new GroupBox();
+        this.cbUseOutputWriteThrough = new CheckBox();
+        this.cbMonitor = new CheckBox();
+        this.tipHelp = new ToolTip(this.components);
+        this.cbOutputEncoding = new ComboBox();
+        this.cbInputEncoding = new ComboBox();
+        this.gbEncoding = new GroupBox();
+        this.lblInputEncoding = new Label();
+        this.lblOutputEncoding = new Label();
+        ((ISupportInitialize)this.dgvPaths).BeginInit();
+        this.gbPaths.SuspendLayout();
+        this.gbFiles.SuspendLayout();
+        this.gbEncoding.SuspendLayout();
+        this.SuspendLayout();
+        // 
+        // lblAuthentication
+        // 
+        resources.ApplyResources(this.lblAuthentication, "lblAuthentication");
+        this.lblAuthentication.Name = "lblAuthentication";
+        // 
+        // cbUseMicrosoftAuthentication
+        // 
+        resources.ApplyResources(this.cbUseMicrosoftAuthentication, "cbUseMicrosoftAuthentication");
+        this.cbUseMicrosoftAuthentication.Name = "cbUseMicrosoftAuthentication";
+        this.tipHelp.SetToolTip(this.cbUseMicrosoftAuthentication, resources.GetString("cbUseMicrosoftAuthentication.ToolTip"));
+        this.cbUseMicrosoftAuthentication.UseVisualStyleBackColor = true;
+        // 
+        // cbDeleteOriginalFiles
+        // 
+        resources.ApplyResources(this.cbDeleteOriginalFiles, "cbDeleteOriginalFiles");
+        this.cbDeleteOriginalFiles.Name = "cbDeleteOriginalFiles";
+        this.tipHelp.SetToolTip(this.cbDeleteOriginalFiles, resources.GetString("cbDeleteOriginalFiles.ToolTip"));
+        this.cbDeleteOriginalFiles.UseVisualStyleBackColor = true;
+        // 
+        // btnDestinationPath
+        // 
+        resources.ApplyResources(this.btnDestinationPath, "btnDestinationPath");
+        this.btnDestinationPath.Name = "btnDestinationPath";
+        this.btnDestinationPath.UseVisualStyleBackColor = true;
+        this.btnDestinationPath.Click += new EventHandler(this.Button_Click);
+        // 
+        // btnBackupPath
+        // 
+        resources.ApplyResources(this.btnBackupPath, "btnBackupPath");
+        this.btnBackupPath.Name = "btnBackupPath";
+        this.btnBackupPath.UseVisualStyleBackColor = true;
+        this.btnBackupPath.Click += new EventHandler(this.Button_Click);
+        // 
+        // tbDestinationPath
+        // 
+        resources.ApplyResources(this.tbDestinationPath, "tbDestinationPath");
+        this.tbDestinationPath.Name = "tbDestinationPath";
+        this.tipHelp.SetToolTip(this.tbDestinationPath, resources.GetString("tbDestinationPath.ToolTip"));
+        // 
+        // tbBackupPath
+        // 
+        resources.ApplyResources(this.tbBackupPath, "tbBackupPath");
+        this.tbBackupPath.Name = "tbBackupPath";
+        this.tipHelp.SetToolTip(this.tbBackupPath, resources.GetString("tbBackupPath.ToolTip"));
+        // 
+        // lblDestinationPath
+        // 
+        resources.ApplyResources(this.lblDestinationPath, "lblDestinationPath");
+        this.lblDestinationPath.Name = "lblDestinationPath";
+        // 
+        // lblBackupPath
+        // 
+        resources.ApplyResources(this.lblBackupPath, "lblBackupPath");
+        this.lblBackupPath.Name = "lblBackupPath";
+        // 
+        // btnClose
+        // 
+        resources.ApplyResources(this.btnClose, "btnClose");
+        this.btnClose.DialogResult = DialogResult.Cancel;
+        this.btnClose.Name = "btnClose";
+        this.btnClose.UseVisualStyleBackColor = true;
+        // 
+        // dgvPaths
+        // 
+        this.dgvPaths.AllowUserToAddRows = false;
+        this.dgvPaths.AllowUserToResizeColumns = false;
+        this.dgvPaths.AllowUserToResizeRows = false;
+        _dataGridViewCellStyle.BackColor = Color.FromArgb(247, 247, 247);
+        this.dgvPaths.AlternatingRowsDefaultCellStyle = _dataGridViewCellStyle;
+        resources.ApplyResources(this.dgvPaths, "dgvPaths");
+        this.dgvPaths.BackgroundColor = SystemColors.Window;
+        this.dgvPaths.BorderStyle = BorderStyle.Fixed3D;
+        this.dgvPaths.ColumnHeadersBorderStyle = DataGridViewHeaderBorderStyle.None;
+        this.dgvPaths.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+        this.dgvPaths.Columns.AddRange(new DataGridViewColumn[] { this.clmSourcePath, this.clmBrowse });
+        this.dgvPaths.MultiSelect = false;
+        this.dgvPaths.Name = "dgvPaths";
+        this.dgvPaths.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.None;
+        this.dgvPaths.RowHeadersVisible = false;
+        this.dgvPaths.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
+        this.dgvPaths.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
+        this.tipHelp.SetToolTip(this.dgvPaths, resources.GetString("dgvPaths.ToolTip"));
+        this.dgvPaths.CellClick += new DataGridViewCellEventHandler(this.DataGridView_CellClick);
+        // 
+        // clmSourcePath
+        // 
+        this.clmSourcePath.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+        this.clmSourcePath.DataPropertyName = "Path";
+        resources.ApplyResources(this.clmSourcePath, "clmSourcePath");
+        this.clmSourcePath.Name = "clmSourcePath";
+        // 
+        // clmBrowse
+        // 
+        resources.ApplyResources(this.clmBrowse, "clmBrowse");
+        this.clmBrowse.Name = "clmBrowse";
+        this.clmBrowse.ReadOnly = true;
+        this.clmBrowse.Text = "...";
+        this.clmBrowse.UseColumnTextForButtonValue = true;
+        // 
+        // btnAdd
+        // 
+        resources.ApplyResources(this.btnAdd, "btnAdd");
+        this.btnAdd.Name = "btnAdd";
+        this.tipHelp.SetToolTip(this.btnAdd, resources.GetString("btnAdd.ToolTip"));
+        this.btnAdd.UseVisualStyleBackColor = true;
+        this.btnAdd.Click += new EventHandler(this.Button_Click);
+        // 
+        // btnRemove
+        // 
+        resources.ApplyResources(this.btnRemove, "btnRemove");
+        this.btnRemove.Name = "btnRemove";
+        this.tipHelp.SetToolTip(this.btnRemove, resources.GetString("btnRemove.ToolTip"));
+        this.btnRemove.UseVisualStyleBackColor = true;
+        this.btnRemove.Click += new EventHandler(this.Button_Click);
+        // 
+        // cbTranslate
+        // 
+        resources.ApplyResources(this.cbTranslate, "cbTranslate");
+        this.cbTranslate.Name = "cbTranslate";
+        this.tipHelp.SetToolTip(this.cbTranslate, resources.GetString("cbTranslate.ToolTip"));
+        this.cbTranslate.UseVisualStyleBackColor = true;
+        // 
+        // gbPaths
+        // 
+        resources.ApplyResources(this.gbPaths, "gbPaths");
+        this.gbPaths.Controls.Add(this.tbMediaInfoExePath);
+        this.gbPaths.Controls.Add(this.lblMediaInfoExePath);
+        this.gbPaths.Controls.Add(this.tbBackupPath);
+        this.gbPaths.Controls.Add(this.lblBackupPath);
+        this.gbPaths.Controls.Add(this.lblDestinationPath);
+        this.gbPaths.Controls.Add(this.btnMediaInfoExePath);
+        this.gbPaths.Controls.Add(this.tbDestinationPath);
+        this.gbPaths.Controls.Add(this.btnBackupPath);
+        this.gbPaths.Controls.Add(this.cbIncludeMediaInfoInfo);
+        this.gbPaths.Controls.Add(this.btnDestinationPath);
+        this.gbPaths.Controls.Add(this.cbDeleteOriginalFiles);
+        this.gbPaths.Controls.Add(this.cbUseMicrosoftAuthentication);
+        this.gbPaths.Name = "gbPaths";
+        this.gbPaths.TabStop = false;
+        // 
+        // tbMediaInfoExePath
+        // 
+        resources.ApplyResources(this.tbMediaInfoExePath, "tbMediaInfoExePath");
+        this.tbMediaInfoExePath.Name = "tbMediaInfoExePath";
+        this.tipHelp.SetToolTip(this.tbMediaInfoExePath, resources.GetString("tbMediaInfoExePath.ToolTip"));
+        // 
+        // lblMediaInfoExePath
+        // 
+        resources.ApplyResources(this.lblMediaInfoExePath, "lblMediaInfoExePath");
+        this.lblMediaInfoExePath.Name = "lblMediaInfoExePath";
+        // 
+        // btnMediaInfoExePath
+        // 
+        resources.ApplyResources(this.btnMediaInfoExePath, "btnMediaInfoExePath");
+        this.btnMediaInfoExePath.Name = "btnMediaInfoExePath";
+        this.btnMediaInfoExePath.UseVisualStyleBackColor = true;
+        this.btnMediaInfoExePath.Click += new EventHandler(this.Button_Click);
+        // 
+        // cbIncludeMediaInfoInfo
+        // 
+        resources.ApplyResources(this.cbIncludeMediaInfoInfo, "cbIncludeMediaInfoInfo");
+        this.cbIncludeMediaInfoInfo.Name = "cbIncludeMediaInfoInfo";
+        this.tipHelp.SetToolTip(this.cbIncludeMediaInfoInfo, resources.GetString("cbIncludeMediaInfoInfo.ToolTip"));
+        this.cbIncludeMediaInfoInfo.UseVisualStyleBackColor = true;
+        // 
+        // gbFiles
+        // 
+        resources.ApplyResources(this.gbFiles, "gbFiles");
+        this.gbFiles.Controls.Add(this.cbUseOutputWriteThrough);
+        this.gbFiles.Controls.Add(this.cbMonitor);
+        this.gbFiles.Controls.Add(this.cbTranslate);
+        this.gbFiles.Name = "gbFiles";
+        this.gbFiles.TabStop = false;
+        // 
+        // cbUseOutputWriteThrough
+        // 
+        resources.ApplyResources(this.cbUseOutputWriteThrough, "cbUseOutputWriteThrough");
+        this.cbUseOutputWriteThrough.Name = "cbUseOutputWriteThrough";
+        this.tipHelp.SetToolTip(this.cbUseOutputWriteThrough, resources.GetString("cbUseOutputWriteThrough.ToolTip"));
+        this.cbUseOutputWriteThrough.UseVisualStyleBackColor = true;
+        // 
+        // cbMonitor
+        // 
+        resources.ApplyResources(this.cbMonitor, "cbMonitor");
+        this.cbMonitor.Name = "cbMonitor";
+        this.tipHelp.SetToolTip(this.cbMonitor, resources.GetString("cbMonitor.ToolTip"));
+        this.cbMonitor.UseVisualStyleBackColor = true;
+        // 
+        // tipHelp
+        // 
+        this.tipHelp.AutomaticDelay = 1000;
+        this.tipHelp.AutoPopDelay = 5000;
+        this.tipHelp.InitialDelay = 1000;
+        this.tipHelp.IsBalloon = true;
+        this.tipHelp.ReshowDelay = 200;
+        // 
+        // cbOutputEncoding
+        // 
+        this.cbOutputEncoding.DropDownStyle = ComboBoxStyle.DropDownList;
+        this.cbOutputEncoding.FormattingEnabled = true;
+        resources.ApplyResources(this.cbOutputEncoding, "cbOutputEncoding");
+        this.cbOutputEncoding.Name = "cbOutputEncoding";
+        this.tipHelp.SetToolTip(this.cbOutputEncoding, resources.GetString("cbOutputEncoding.ToolTip"));
+        // 
+        // cbInputEncoding
+        // 
+        this.cbInputEncoding.DropDownStyle = ComboBoxStyle.DropDownList;
+        this.cbInputEncoding.FormattingEnabled = true;
+        resources.ApplyResources(this.cbInputEncoding, "cbInputEncoding");
+        this.cbInputEncoding.Name = "cbInputEncoding";
+        this.tipHelp.SetToolTip(this.cbInputEncoding, resources.GetString("cbInputEncoding.ToolTip"));
+        // 
+        // gbEncoding
+        // 
+        resources.ApplyResources(this.gbEncoding, "gbEncoding");
+        this.gbEncoding.Controls.Add(this.lblInputEncoding);
+        this.gbEncoding.Controls.Add(this.lblOutputEncoding);
+        this.gbEncoding.Controls.Add(this.cbInputEncoding);
+        this.gbEncoding.Controls.Add(this.cbOutputEncoding);
+        this.gbEncoding.Name = "gbEncoding";
+        this.gbEncoding.TabStop = false;
+        // 
+        // lblInputEncoding
+        // 
+        resources.ApplyResources(this.lblInputEncoding, "lblInputEncoding");
+        this.lblInputEncoding.Name = "lblInputEncoding";
+        // 
+        // lblOutputEncoding
+        // 
+        resources.ApplyResources(this.lblOutputEncoding, "lblOutputEncoding");
+        this.lblOutputEncoding.Name = "lblOutputEncoding";
+        // 
+        // SettingsForm
+        // 
+        this.AcceptButton = this.btnClose;
+        resources.ApplyResources(this, "$this");
+        this.AutoScaleMode = AutoScaleMode.Font;
+        this.CancelButton = this.btnClose;
+        this.Controls.Add(this.gbEncoding);
+        this.Controls.Add(this.gbFiles);
+        this.Controls.Add(this.btnClose);
+        this.Controls.Add(this.gbPaths);
+        this.Controls.Add(this.btnRemove);
+        this.Controls.Add(this.btnAdd);
+        this.Controls.Add(this.lblAuthentication);
+        this.Controls.Add(this.dgvPaths);
+        this.MaximizeBox = false;
+        this.MinimizeBox = false;
+        this.Name = "SettingsForm";
+        this.ShowInTaskbar = false;
+        ((ISupportInitialize)this.dgvPaths).EndInit();
+        this.gbPaths.ResumeLayout(false);
+        this.gbPaths.PerformLayout();
+        this.gbFiles.ResumeLayout(false);
+        this.gbFiles.PerformLayout();
+        this.gbEncoding.ResumeLayout(false);
+        this.gbEncoding.PerformLayout();
+        this.ResumeLayout(false);
+        this.PerformLayout();
+    }
+
+    #endregion
+
+    protected override void OnLoad(EventArgs e)
+    {
+        base.OnLoad(e);
+        this.InitializeBindings();
+    }
+
+    private void InitializeBindings()
+    {
+        var outputEncodings = new OrderedDictionary<String, String>();
+        var inputEncodings = new OrderedDictionary<String, String>();
+        inputEncodings.Add(String.Empty, String.Empty);
+
+        foreach (var info in Encoding.GetEncodings().OrderBy(each => each.DisplayName))
+        {
+            if (!outputEncodings.ContainsKey(info.Name))
+            {
+                outputEncodings.Add(info.Name, info.DisplayName);
+            }
+
+            if (!inputEncodings.ContainsKey(info.Name))
+            {
+                inputEncodings.Add(info.Name, info.DisplayName);
+            }
+        }
+
+        this.cbOutputEncoding.DataSource = new BindingSource(outputEncodings, null);
+        this.cbOutputEncoding.ValueMember = "Key";
+        this.cbOutputEncoding.DisplayMember = "Value";
+        this.cbOutputEncoding.DataBindings.Add("SelectedValue", this.settings, "OutputEncoding", true, DataSourceUpdateMode.OnPropertyChanged);
+
+        this.cbInputEncoding.DataSource = new BindingSource(inputEncodings, null);
+        this.cbInputEncoding.ValueMember = "Key";
+        this.cbInputEncoding.DisplayMember = "Value";
+        this.cbInputEncoding.DataBindings.Add("SelectedValue", this.settings, "InputEncoding", true, DataSourceUpdateMode.OnPropertyChanged);
+
+        this.dgvPaths.DataSource = this.settings.Paths;
+        this.cbDeleteOriginalFiles.DataBindings.Add("Checked", this.settings, "DeleteOriginalFiles", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbBackupPath.DataBindings.Add("Text", this.settings, "BackupPath", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbBackupPath.DataBindings.Add("Enabled", this.settings, "DeleteOriginalFiles", true, DataSourceUpdateMode.Never);
+        this.btnBackupPath.DataBindings.Add("Enabled", this.settings, "DeleteOriginalFiles", true, DataSourceUpdateMode.Never);
+        this.cbUseMicrosoftAuthentication.DataBindings.Add("Checked", this.settings, "UseMicrosoftAuthentication", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbDestinationPath.DataBindings.Add("Text", this.settings, "DestinationPath", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbDestinationPath.DataBindings.Add("Enabled", this.settings, "UseMicrosoftAuthentication", true, DataSourceUpdateMode.Never);
+        this.btnDestinationPath.DataBindings.Add("Enabled", this.settings, "UseMicrosoftAuthentication", true, DataSourceUpdateMode.Never);
+        this.cbIncludeMediaInfoInfo.DataBindings.Add("Checked", this.settings, "IncludeMediaInfoInfo", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbMediaInfoExePath.DataBindings.Add("Text", this.settings, "MediaInfoExePath", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "IncludeMediaInfoInfo", true, DataSourceUpdateMode.Never);
+        this.btnMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "IncludeMediaInfoInfo", true, DataSourceUpdateMode.Never);
+        this.cbTranslate.DataBindings.Add("Checked", this.settings, "TranslateFilePaths", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbMonitor.DataBindings.Add("Checked", this.settings, "EnableWatcher", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbUseOutputWriteThrough.DataBindings.Add("Checked", this.settings, "UseOutputWriteThrough", true, DataSourceUpdateMode.OnPropertyChanged);
+    }
+
+    private void Button_Click(Object sender, EventArgs e)
+    {
+        if (sender == this.btnDestinationPath)
+        {
+            using (var dialog = new FolderBrowserDialog())
+            {
+                if (this.settings.DestinationPath != null && this.settings.DestinationPath.IsDirectory)
+                {
+                    dialog.SelectedPath = (String)this.settings.DestinationPath;
+                }
+
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    this.settings.DestinationPath = (Path)dialog.SelectedPath;
+                }
+            }
+        }
+        else if (sender == this.btnBackupPath)
+        {
+            using (var dialog = new FolderBrowserDialog())
+            {
+                if (this.settings.BackupPath != null && this.settings.BackupPath.IsDirectory)
+                {
+                    dialog.SelectedPath = (String)this.settings.BackupPath;
+                }
+
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    this.settings.BackupPath = (Path)dialog.SelectedPath;
+                }
+            }
+        }
+        else if (sender == this.btnMediaInfoExePath)
+        {
+            using (var dialog = new OpenFileDialog())
+            {
+                dialog.DefaultExt = "exe";
+                dialog.CheckFileExists = true;
+                dialog.RestoreDirectory = true;
+                dialog.Multiselect = false;
+
+                if (this.settings.MediaInfoExePath != null && this.settings.MediaInfoExePath.IsFile)
+                {
+                    dialog.FileName = (String)this.settings.MediaInfoExePath;
+                }
+
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    this.settings.MediaInfoExePath = (Path)dialog.FileName;
+                }
+            }
+        }
+        else if (sender == this.btnAdd)
+        {
+            var row = this.settings.Paths.AddNew();
+            var item = this.dgvPaths.Rows[this.settings.Paths.IndexOf(row)];
+            item.Selected = true;
+
+            var newRow = this.settings.Paths.IndexOf(row);
+            var firstDisplayRow = this.dgvPaths.Rows.GetRowCount(DataGridViewElementStates.Displayed);
+            var firstScrollingRow = this.dgvPaths.FirstDisplayedScrollingRowIndex;
+            var lastDisplayRow = firstDisplayRow + firstScrollingRow - 1;
+
+            if (newRow - 1 > lastDisplayRow && newRow - 1 > firstScrollingRow)
+            {
+                var rowsToMove = firstDisplayRow + firstScrollingRow - 1 - (firstDisplayRow - 1);
+
+                if (rowsToMove > 0)
+                {
+                    this.dgvPaths.FirstDisplayedScrollingRowIndex = rowsToMove;
+                }
+            }
+
+            this.dgvPaths.CurrentCell = item.Cells[0];
+            this.dgvPaths.Focus();
+        }
+        else if (sender == this.btnRemove)
+        {
+            if (this.dgvPaths.CurrentCell == null)
+            {
+                return;
+            }
+
+            var item = (SourcePath)this.dgvPaths.Rows[this.dgvPaths.CurrentCell.RowIndex].DataBoundItem;
+
+            if (item != null)
+            {
+                this.settings.Paths.Remove(item);
+            }
+        }
+    }
+
+    private void DataGridView_CellClick(Object sender, DataGridViewCellEventArgs e)
+    {
+        if (e.RowIndex < 0 || e.ColumnIndex != this.dgvPaths.Columns[this.clmBrowse.Index].Index)
+        {
+            return;
+        }
+
+        var path = (SourcePath)this.dgvPaths.Rows[e.RowIndex].DataBoundItem;
+
+        if (path == null)
+        {
+            return;
+        }
+
+        using (var dialog = new FolderBrowserDialog())
+        {
+            if (path.Path != null && path.Path.IsDirectory)
+            {
+                dialog.SelectedPath = (String)path.Path;
+            }
+
+            if (dialog.ShowDialog(this) == DialogResult.OK)
+            {
+                path.Path = (Path)dialog.SelectedPath;
+            }
+        }
+    }
+}
+
+/// <summary>A strongly-typed resource class for looking up localized strings.</summary>
+[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+[DebuggerNonUserCode]
+internal sealed class ResourceStrings
+{
+    private static ResourceManager resourceManager;
+    private static CultureInfo resourceCulture;
+
+    internal static ResourceManager GetResourceManager()
+    {
+        if (ReferenceEquals(resourceManager, null))
+        {
+            var manager = new ResourceManager("ResourceStrings", typeof(ResourceStrings).Assembly);
+            resourceManager = manager;
+        }
+
+        return resourceManager;
+    }
+
+    internal static CultureInfo GetResourceCulture()
+    {
+        return resourceCulture;
+    }
+
+    internal static void SetResourceCulture(CultureInfo culture)
+    {
+        resourceCulture = culture;
+    }
+
+    internal static String GetMessage1()
+    {
+        return GetResourceManager().GetString("Message1", resourceCulture);
+    }
+
+    internal static String GetMessage2()
+    {
+        return GetResourceManager().GetString("Message2", resourceCulture);
+    }
+
+    internal static String GetMessage3()
+    {
+        return GetResourceManager().GetString("Message3", resourceCulture);
+    }
+
+    internal static String GetMessage4()
+    {
+        return GetResourceManager().GetString("Message4", resourceCulture);
+    }
+
+    internal static String GetMessage5()
+    {
+        return GetResourceManager().GetString("Message5", resourceCulture);
+    }
+
+    internal static String GetMessage6()
+    {
+        return GetResourceManager().GetString("Message6", resourceCulture);
+    }
+
+    internal static String GetMessage7()
+    {
+        return GetResourceManager().GetString("Message7", resourceCulture);
+    }
+
+    internal static String GetMessage8()
+    {
+        return GetResourceManager().GetString("Message8", resourceCulture);
+    }
+
+    internal static String GetMessage9()
+    {
+        return GetResourceManager().GetString("Message9", resourceCulture);
+    }
+
+    internal static String GetMessage10()
+    {
+        return GetResourceManager().GetString("Message10", resourceCulture);
+    }
+
+    internal static String GetMessage11()
+    {
+        return GetResourceManager().GetString("Message11", resourceCulture);
+    }
+
+    internal static String GetMessage12()
+    {
+        return GetResourceManager().GetString("Message12", resourceCulture);
+    }
+
+    internal static String GetMessage13()
+    {
+        return GetResourceManager().GetString("Message13", resourceCulture);
+    }
+
+    internal static String GetMessage14()
+    {
+        return GetResourceManager().GetString("Message14", resourceCulture);
+    }
+
+    internal static String GetMessage15()
+    {
+        return GetResourceManager().GetString("Message15", resourceCulture);
+    }
+
+    internal static String GetMessage16()
+    {
+        return GetResourceManager().GetString("Message16", resourceCulture);
+    }
+
+    internal static String GetMessage17()
+    {
+        return GetResourceManager().GetString("Message17", resourceCulture);
+    }
+
+    internal static String GetMessage18()
+    {
+        return GetResourceManager().GetString("Message18", resourceCulture);
+    }
+}
+
+/// <summary>A strongly-typed resource class for looking up images.</summary>
+[DebuggerNonUserCode]
+[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+internal sealed class ResourceImages
+{
+    private static ResourceManager resourceManager;
+    private static CultureInfo resourceCulture;
+
+    internal static ResourceManager GetResourceManager()
+    {
+        if (ReferenceEquals(resourceManager, null))
+        {
+            var manager = new ResourceManager("ResourceImages", typeof(ResourceImages).Assembly);
+            resourceManager = manager;
+        }
+
+        return resourceManager;
+    }
+
+    internal static CultureInfo GetResourceCulture()
+    {
+        return resourceCulture;
+    }
+
+    internal static void SetResourceCulture(CultureInfo culture)
+    {
+        resourceCulture = culture;
+    }
+
+    internal static Bitmap GetImage1()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image1", resourceCulture);
+    }
+
+    internal static Bitmap GetImage2()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image2", resourceCulture);
+    }
+
+    internal static Bitmap GetImage3()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Message3", resourceCulture);
+    }
+
+    internal static Bitmap GetImage4()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image4", resourceCulture);
+    }
+
+    internal static Bitmap GetImage5()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image5", resourceCulture);
+    }
+
+    internal static Bitmap GetImage6()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image6", resourceCulture);
+    }
+
+    internal static Bitmap GetImage7()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image7", resourceCulture);
+    }
+
+    internal static Bitmap GetImage8()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image8", resourceCulture);
+    }
+
+    internal static Bitmap GetImage9()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image9", resourceCulture);
+    }
+
+    internal static Bitmap GetImage10()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image10", resourceCulture);
+    }
+
+    internal static Bitmap GetImage11()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image11", resourceCulture);
+    }
+
+    internal static Bitmap GetImage12()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Image12", resourceCulture);
+    }
+
+    internal static Bitmap GetImage13()
+    {
+        return (Bitmap)GetResourceManager().GetObject("Message18", resourceCulture);
+    }
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// A piece of text with an optional style and its value.
+/// </summary>
+internal interface IStyledSpan
+{
+	bool IsStyleSet();
+
+	TextStyle Style();
+
+	object Value();
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+internal interface ITextStyleFormatter
+{
+	string OpenTag();
+
+	/// <summary>
+	/// Builds tags from how often each style is currently open.
+	/// </summary>
+	string FormatTags(IDictionary<TextStyle, int> styleCounts, bool closing);
+}

@@ -27,9 +27,9 @@ namespace ZNetCS.Utilities.Extensions
         };
 
         /// <summary>
-        /// The regular expression to use with replacing strings, case insensitive, compiled.
+        /// The regular expression that splits a string into text and digit runs, compiled.
         /// </summary>
-        private static readonly Regex replaceWith = new Regex(@"\$(\d+\.?\d*)\%", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex replaceWith = new Regex(@"(\d+)", RegexOptions.Compiled);
 
         #endregion
 
@@ -107,10 +107,9 @@ namespace ZNetCS.Utilities.Extensions
                 str = string.Empty;
             }
 
-            // Every "%" is removed before splitting, so the replaceWith pattern, which needs a
-            // trailing "%", cannot match here. Split therefore returns the whole string as one
-            // part. Null is treated as an empty string.
-            return replaceWith.Split(str.Replace("%", string.Empty)).Select(naturalSortConvert);
+            // The captured digit runs stay in the result, so text and number parts alternate and
+            // "Episode 10" gives "Episode ", 10, "". Null is treated as an empty string.
+            return replaceWith.Split(str).Select(naturalSortConvert);
         }
 
         /// <summary>

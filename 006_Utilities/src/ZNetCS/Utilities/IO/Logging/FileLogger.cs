@@ -37,6 +37,16 @@ namespace ZNetCS.Utilities.IO.Logging
         private StreamWriter stream;
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="FileLogger"/> class that writes into the local
+        /// application data folder.
+        /// </summary>
+        public FileLogger()
+            : this(ApplicationData.GetLocalApplicationDataFolder())
+        {
+            this.Enabled = true;
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="FileLogger"/> class.
         /// </summary>
         /// <param name="path">

@@ -3,9 +3,9 @@
 /// </summary>
 internal interface IStyledSpan
 {
-	bool IsStyleSet();
+	bool IsStyleSet { get; }
 
-	TextStyle Style();
+	TextStyle Style { get; }
 
-	object Value();
+	object Value { get; }
 }

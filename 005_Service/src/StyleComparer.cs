@@ -6,6 +6,13 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class StyleComparer : IStyledSpan, IEqualityComparer<IStyledSpan>
 {
+    public StyleComparer(TextStyle style, bool isStyleSet, object value)
+    {
+        Style = style;
+        IsStyleSet = isStyleSet;
+        Value = value;
+    }
+
     public bool IsStyleSet { get; private set; }
 
     public TextStyle Style { get; private set; }

@@ -10,6 +10,14 @@ namespace ZNetCS.ToSrtConverter.Service
     public class Movie : IEqualityComparer<Movie>
     {
         /// <summary>
+        /// Initializes a new instance of the <see cref="Movie"/> class with no subtitles.
+        /// </summary>
+        public Movie()
+        {
+            Subtitles = new HashSet<Subtitle>();
+        }
+
+        /// <summary>
         /// Gets or sets a value indicating whether this <see cref="Movie" /> is expanded.
         /// </summary>
         /// <value>

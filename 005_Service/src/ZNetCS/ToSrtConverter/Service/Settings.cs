@@ -58,6 +58,16 @@ namespace ZNetCS.ToSrtConverter.Service
 
 		private bool stamp;
 
+		/// <summary>
+		/// A new Settings has an empty list of source folders and Stamp on, as a loaded file
+		/// without Stamp has.
+		/// </summary>
+		public Settings()
+		{
+			Paths = new SourcePathCollection();
+			stamp = true;
+		}
+
 		#region INotifyPropertyChanged Members
 
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -377,12 +387,13 @@ namespace ZNetCS.ToSrtConverter.Service
 		}
 
 		/// <summary>
-		/// Reads the non-public member list of ExtensionDataObject by reflection; returns null when
-		/// nothing unknown was read.
+		/// Reads the non-public member list of ExtensionDataObject by reflection (DataMemberList on
+		/// .NET Framework, Members under Mono); returns null when nothing unknown was read.
 		/// </summary>
 		private IList CheckForExtensionDataMembers()
 		{
-			PropertyInfo dataPropertyInfo = typeof(ExtensionDataObject).GetProperty("DataMemberList", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
+			PropertyInfo dataPropertyInfo = typeof(ExtensionDataObject).GetProperty("DataMemberList", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
+				?? typeof(ExtensionDataObject).GetProperty("Members", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
 			var dataMemberList = (IList)dataPropertyInfo.GetValue(ExtensionData, null);
 
 			if (dataMemberList == null || dataMemberList.Count <= 0)

@@ -1,0 +1,51 @@
+using System.Globalization;
+using System.Resources;
+
+/// <summary>
+/// A strongly-typed resource class over Resources.resx, for the texts of this part.
+/// </summary>
+internal static class Resources
+{
+    private static ResourceManager resourceManager;
+
+    internal static ResourceManager ResourceManager
+    {
+        get
+        {
+            if (resourceManager == null)
+            {
+                resourceManager = new ResourceManager("Resources", typeof(Resources).Assembly);
+            }
+
+            return resourceManager;
+        }
+    }
+
+    internal static CultureInfo Culture { get; set; }
+
+    /// <summary>
+    /// Message for a style that has no tag.
+    /// </summary>
+    internal static string StrtSettingsParser_CloseTag_key
+    {
+        get { return ResourceManager.GetString("StrtSettingsParser_CloseTag_key", Culture); }
+    }
+
+    /// <summary>
+    /// Format with the style, whether it is set and its value.
+    /// </summary>
+    internal static string SubTableEntry_ToString_State___0_____1___Property___2_
+    {
+        get { return ResourceManager.GetString("SubTableEntry_ToString_State___0_____1___Property___2_", Culture); }
+    }
+
+    internal static string Processor_FolderNotFound
+    {
+        get { return ResourceManager.GetString("Processor_FolderNotFound", Culture); }
+    }
+
+    internal static string Processor_SearchingFolder
+    {
+        get { return ResourceManager.GetString("Processor_SearchingFolder", Culture); }
+    }
+}

@@ -151,7 +151,7 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
         if (headers.Count <= 0)
             return string.Empty;
 
-        var builder = new StringBuilder("<");
+        var builder = new StringBuilder("<font");
 
         foreach (var header in headers)
         {

@@ -48,4 +48,29 @@ internal static class Resources
     {
         get { return ResourceManager.GetString("Processor_SearchingFolder", Culture); }
     }
+
+    internal static string Processor_Converted
+    {
+        get { return ResourceManager.GetString("Processor_Converted", Culture); }
+    }
+
+    internal static string Processor_ConversionFailed
+    {
+        get { return ResourceManager.GetString("Processor_ConversionFailed", Culture); }
+    }
+
+    internal static string Processor_FpsFailed
+    {
+        get { return ResourceManager.GetString("Processor_FpsFailed", Culture); }
+    }
+
+    internal static string Processor_LineNotRead
+    {
+        get { return ResourceManager.GetString("Processor_LineNotRead", Culture); }
+    }
+
+    internal static string Processor_UnknownType
+    {
+        get { return ResourceManager.GetString("Processor_UnknownType", Culture); }
+    }
 }

@@ -9,6 +9,14 @@ namespace ZNetCS.ToSrtConverter.Service
     public class Entry
     {
         /// <summary>
+        /// Initializes a new instance of the <see cref="Entry"/> class with no lines.
+        /// </summary>
+        public Entry()
+        {
+            Lines = new List<string>();
+        }
+
+        /// <summary>
         /// Gets or sets the End Time
         /// </summary>
         /// <value>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -30,6 +31,13 @@ namespace ZNetCS.ToSrtConverter.Service
 		private static readonly Regex SubRipIndexLine = new Regex(@"^\d+$");
 
 		private static readonly Regex SubRipTimeLine = new Regex(@"^\d{2}:\d{2}:\d{2},\d{3} --> \d{2}:\d{2}:\d{2},\d{3}");
+
+		/// <summary>
+		/// A formatting code at the start of a line, such as {y:i} or {C:$0000FF}.
+		/// </summary>
+		private static readonly Regex StyleCode = new Regex(@"^\{([yYcCsSfF]):([^}]*)\}");
+
+		private static readonly TimeSpan LastEntryLength = TimeSpan.FromSeconds(5);
 
 		private ILogger logger;
 
@@ -79,6 +87,236 @@ namespace ZNetCS.ToSrtConverter.Service
 			}
 
 			return movies;
+		}
+
+		public void ProcessMovies(IEnumerable<Movie> movies)
+		{
+			ProcessMovies(movies, CancellationToken.None);
+		}
+
+		/// <summary>
+		/// Converts every subtitle of the movies that is not SubRip; a failure of one file raises
+		/// Error and the run goes on. A cancelled token stops before the next subtitle.
+		/// </summary>
+		public void ProcessMovies(IEnumerable<Movie> movies, CancellationToken token)
+		{
+			List<Subtitle> subtitles = movies
+				.SelectMany(movie => movie.Subtitles)
+				.Where(subtitle => subtitle.Type != SubtitleType.SubRip && !(settings.DoNotProcess && subtitle.Duplicate))
+				.ToList();
+
+			for (int i = 0; i < subtitles.Count; i++)
+			{
+				if (token.IsCancellationRequested)
+				{
+					return;
+				}
+
+				Subtitle subtitle = subtitles[i];
+				if (subtitle.Type == SubtitleType.Unknown)
+				{
+					subtitle.Error = true;
+					OnError(string.Format(Resources.Processor_UnknownType, subtitle.FullPath));
+				}
+				else if (subtitle.FpsFailed)
+				{
+					subtitle.Error = true;
+					OnError(string.Format(Resources.Processor_FpsFailed, subtitle.FullPath));
+				}
+				else
+				{
+					try
+					{
+						Convert(subtitle);
+						subtitle.Type = SubtitleType.SubRip;
+					}
+					catch (Exception exception)
+					{
+						subtitle.Error = true;
+						OnError(string.Format(Resources.Processor_ConversionFailed, subtitle.FullPath, exception.Message));
+					}
+				}
+
+				OnProgressChanged((i + 1) * 100 / subtitles.Count, string.Format(Resources.Processor_Converted, subtitle.FullPath));
+			}
+		}
+
+		/// <summary>
+		/// Turns the formatting codes at the start of each line of one entry into SubRip tags; a
+		/// whole-entry code stays open until the entry's last line.
+		/// </summary>
+		private static IEnumerable<string> FormatTags(IList<string> lines)
+		{
+			var closeMap = new Dictionary<TextStyle, int>();
+			for (int i = 0; i < lines.Count; i++)
+			{
+				string text = lines[i];
+				var styles = new List<StyleComparer>();
+				if (text.StartsWith("/", StringComparison.Ordinal))
+				{
+					styles.Add(new StyleComparer(TextStyle.Italic, false, null));
+					text = text.Substring(1);
+				}
+
+				Match code;
+				while ((code = StyleCode.Match(text)).Success)
+				{
+					styles.AddRange(ParseCode(code.Groups[1].Value[0], code.Groups[2].Value));
+					text = text.Substring(code.Length);
+				}
+
+				var builder = new MarkupBuilder(text);
+				builder.AddEntries(styles);
+				yield return builder.FormatTags(closeMap, i == lines.Count - 1);
+			}
+		}
+
+		/// <summary>
+		/// The styles of one code; an uppercase key holds for the rest of the entry.
+		/// </summary>
+		private static IEnumerable<StyleComparer> ParseCode(char key, string value)
+		{
+			bool set = char.IsUpper(key);
+			switch (char.ToLowerInvariant(key))
+			{
+				case 'y':
+					foreach (string letter in value.Split(',').Select(part => part.Trim().ToLowerInvariant()))
+					{
+						switch (letter)
+						{
+							case "i":
+								yield return new StyleComparer(TextStyle.Italic, set, null);
+								break;
+							case "b":
+								yield return new StyleComparer(TextStyle.Bold, set, null);
+								break;
+							case "u":
+								yield return new StyleComparer(TextStyle.Underline, set, null);
+								break;
+							case "s":
+								yield return new StyleComparer(TextStyle.Stroke, set, null);
+								break;
+						}
+					}
+
+					break;
+				case 'c':
+					yield return new StyleComparer(TextStyle.FontColor, set, value.TrimStart('$'));
+					break;
+				case 's':
+					yield return new StyleComparer(TextStyle.FontSize, set, value);
+					break;
+				case 'f':
+					yield return new StyleComparer(TextStyle.FontFace, set, value);
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Reads the entries of a subtitle; an entry without an end ends where the next begins, the
+		/// last one five seconds after its start.
+		/// </summary>
+		private static void Parse(Subtitle subtitle, IList<string> lines)
+		{
+			subtitle.Entries.Clear();
+			var ends = new List<TimeSpan?>();
+			for (int number = 1; number <= lines.Count; number++)
+			{
+				string line = lines[number - 1].Trim();
+				if (line.Length == 0)
+				{
+					continue;
+				}
+
+				Regex format = subtitle.Type == SubtitleType.MicroDvd ? MicroDvdLine : subtitle.Type == SubtitleType.Mpl2 ? Mpl2Line : TmPlayerLine;
+				Match match = format.Match(line);
+				if (!match.Success)
+				{
+					throw new FormatException(string.Format(Resources.Processor_LineNotRead, number));
+				}
+
+				TimeSpan start;
+				TimeSpan? end = null;
+				string text;
+				switch (subtitle.Type)
+				{
+					case SubtitleType.MicroDvd:
+						start = FromFrames(match.Groups[1].Value, subtitle.Fps.Value);
+						if (match.Groups[2].Length > 0)
+						{
+							end = FromFrames(match.Groups[2].Value, subtitle.Fps.Value);
+						}
+
+						text = match.Groups[3].Value;
+						break;
+					case SubtitleType.Mpl2:
+						start = TimeSpan.FromMilliseconds(100 * long.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture));
+						if (match.Groups[2].Length > 0)
+						{
+							end = TimeSpan.FromMilliseconds(100 * long.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture));
+						}
+
+						text = match.Groups[3].Value;
+						break;
+					default:
+						start = new TimeSpan(int.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture), int.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture), int.Parse(match.Groups[3].Value, CultureInfo.InvariantCulture));
+						text = match.Groups[4].Value;
+						break;
+				}
+
+				var entry = new Entry { Order = subtitle.Entries.Count + 1, StartTime = DateTime.MinValue + start };
+				entry.Lines.AddRange(text.Split('|'));
+				subtitle.Entries.Add(entry);
+				ends.Add(end);
+			}
+
+			for (int i = 0; i < subtitle.Entries.Count; i++)
+			{
+				Entry entry = subtitle.Entries[i];
+				entry.EndTime = ends[i].HasValue
+					? DateTime.MinValue + ends[i].Value
+					: i + 1 < subtitle.Entries.Count ? subtitle.Entries[i + 1].StartTime : entry.StartTime + LastEntryLength;
+			}
+		}
+
+		private static TimeSpan FromFrames(string frames, decimal fps)
+		{
+			return TimeSpan.FromTicks((long)(decimal.Parse(frames, CultureInfo.InvariantCulture) / fps * TimeSpan.TicksPerSecond));
+		}
+
+		/// <summary>
+		/// Reads, parses and writes one subtitle as SubRip, then stamps and backs up the original as
+		/// the settings say.
+		/// </summary>
+		private void Convert(Subtitle subtitle)
+		{
+			Parse(subtitle, File.ReadAllLines(subtitle.FullPath, subtitle.Encoding));
+
+			Path target = GetTarget(subtitle);
+			using (var writer = new StreamWriter(target, false, settings.DestinationEncoding ?? subtitle.Encoding))
+			{
+				foreach (Entry entry in subtitle.Entries)
+				{
+					writer.WriteLine(entry.Order.ToString(CultureInfo.InvariantCulture));
+					writer.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:HH:mm:ss,fff} --> {1:HH:mm:ss,fff}", entry.StartTime, entry.EndTime));
+					foreach (string line in settings.FixTags ? FormatTags(entry.Lines) : entry.Lines)
+					{
+						writer.WriteLine(line);
+					}
+
+					writer.WriteLine();
+				}
+			}
+
+			if (settings.Stamp)
+			{
+				File.SetLastWriteTime(target, File.GetLastWriteTime(subtitle.FullPath));
+			}
+
+			if (settings.Backup)
+			{
+				File.Move(subtitle.FullPath, settings.BackupPath.Combine(subtitle.File));
+			}
 		}
 
 		private static SubtitleType DetectType(IList<string> lines)

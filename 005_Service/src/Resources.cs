@@ -73,4 +73,14 @@ internal static class Resources
     {
         get { return ResourceManager.GetString("Processor_UnknownType", Culture); }
     }
+
+    internal static string Processor_MediaInfoNotLoaded
+    {
+        get { return ResourceManager.GetString("Processor_MediaInfoNotLoaded", Culture); }
+    }
+
+    internal static string Processor_MediaInfoUnavailable
+    {
+        get { return ResourceManager.GetString("Processor_MediaInfoUnavailable", Culture); }
+    }
 }

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -39,7 +41,17 @@ namespace ZNetCS.ToSrtConverter.Service
 
 		private static readonly TimeSpan LastEntryLength = TimeSpan.FromSeconds(5);
 
+		/// <summary>
+		/// Whether CriticalError has been raised in the running search.
+		/// </summary>
+		private bool criticalErrorRaised;
+
 		private ILogger logger;
+
+		/// <summary>
+		/// The handle of the MediaInfo library, or zero when it is not loaded.
+		/// </summary>
+		private IntPtr mediaInfo;
 
 		private ISettings settings;
 
@@ -51,15 +63,42 @@ namespace ZNetCS.ToSrtConverter.Service
 
 		public void Dispose()
 		{
+			ReleaseMediaInfo();
 		}
 
 		/// <summary>
-		/// Keeps the logger and the settings for the later calls.
+		/// Keeps the logger and the settings for the later calls, then loads the MediaInfo library
+		/// when the MediaInfo program is not used.
 		/// </summary>
 		public void Initialize(ILogger logger, ISettings settings)
 		{
 			this.logger = logger;
 			this.settings = settings;
+			if (!settings.MediaInfoExe)
+			{
+				InitializeMediaInfo();
+			}
+		}
+
+		/// <summary>
+		/// Creates the MediaInfo library handle, releasing the one there was.
+		/// </summary>
+		/// <exception cref="InvalidOperationException">The library can't be loaded.</exception>
+		public void InitializeMediaInfo()
+		{
+			ReleaseMediaInfo();
+			try
+			{
+				mediaInfo = MediaInfoNativeMethods.MediaInfoA_New();
+			}
+			catch (DllNotFoundException exception)
+			{
+				throw new InvalidOperationException(string.Format(Resources.Processor_MediaInfoNotLoaded, exception.Message), exception);
+			}
+			catch (EntryPointNotFoundException exception)
+			{
+				throw new InvalidOperationException(string.Format(Resources.Processor_MediaInfoNotLoaded, exception.Message), exception);
+			}
 		}
 
 		public ISet<Movie> ProcessFolders()
@@ -74,6 +113,7 @@ namespace ZNetCS.ToSrtConverter.Service
 		public ISet<Movie> ProcessFolders(CancellationToken token)
 		{
 			var movies = new HashSet<Movie>();
+			criticalErrorRaised = false;
 			foreach (SourcePath source in settings.Paths)
 			{
 				token.ThrowIfCancellationRequested();
@@ -400,12 +440,126 @@ namespace ZNetCS.ToSrtConverter.Service
 					movie.Subtitles.Add(CreateSubtitle(subtitleFile));
 				}
 
+				if (movie.Subtitles.Any(subtitle => subtitle.Type == SubtitleType.MicroDvd))
+				{
+					decimal? fps = ReadFrameRate(movie.FullPath);
+					foreach (Subtitle subtitle in movie.Subtitles.Where(subtitle => subtitle.Type == SubtitleType.MicroDvd))
+					{
+						subtitle.Fps = fps;
+					}
+				}
+
 				movies.Add(movie);
 			}
 
 			foreach (string subfolder in Directory.GetDirectories(folder))
 			{
 				SearchFolder(subfolder, movies, token);
+			}
+		}
+
+		/// <summary>
+		/// The video frame rate of a movie through the MediaInfo program or library, or null when it
+		/// can't be read.
+		/// </summary>
+		private decimal? ReadFrameRate(Path movie)
+		{
+			string text;
+			if (settings.MediaInfoExe)
+			{
+				if (settings.MediaInfoExePath == null || !settings.MediaInfoExePath.IsFile)
+				{
+					OnCriticalError();
+					return null;
+				}
+
+				var startInfo = new ProcessStartInfo(settings.MediaInfoExePath, "\"--Inform=Video;%FrameRate%\" \"" + movie + "\"")
+				{
+					UseShellExecute = false,
+					RedirectStandardOutput = true,
+					CreateNoWindow = true
+				};
+				using (Process process = Process.Start(startInfo))
+				{
+					text = process.StandardOutput.ReadToEnd();
+					process.WaitForExit();
+				}
+			}
+			else
+			{
+				if (mediaInfo == IntPtr.Zero)
+				{
+					OnCriticalError();
+					return null;
+				}
+
+				text = null;
+				if (MediaInfoNativeMethods.MediaInfoA_Open(mediaInfo, ToUtf8(movie)) != UIntPtr.Zero)
+				{
+					text = FromUtf8(MediaInfoNativeMethods.MediaInfoA_Get(mediaInfo, MediaInfoNativeMethods.StreamVideo, UIntPtr.Zero, ToUtf8("FrameRate"), MediaInfoNativeMethods.InfoText, MediaInfoNativeMethods.InfoName));
+					MediaInfoNativeMethods.MediaInfoA_Close(mediaInfo);
+				}
+			}
+
+			decimal fps;
+			if (text != null && decimal.TryParse(text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out fps) && fps > 0)
+			{
+				return fps;
+			}
+
+			return null;
+		}
+
+		private static byte[] ToUtf8(string text)
+		{
+			return Encoding.UTF8.GetBytes(text + "\0");
+		}
+
+		private static string FromUtf8(IntPtr text)
+		{
+			if (text == IntPtr.Zero)
+			{
+				return null;
+			}
+
+			var bytes = new List<byte>();
+			for (int i = 0; Marshal.ReadByte(text, i) != 0; i++)
+			{
+				bytes.Add(Marshal.ReadByte(text, i));
+			}
+
+			return Encoding.UTF8.GetString(bytes.ToArray());
+		}
+
+		private void ReleaseMediaInfo()
+		{
+			if (mediaInfo != IntPtr.Zero)
+			{
+				MediaInfoNativeMethods.MediaInfoA_Delete(mediaInfo);
+				mediaInfo = IntPtr.Zero;
+			}
+		}
+
+		/// <summary>
+		/// Raises CriticalError once per search: MediaInfo isn't available.
+		/// </summary>
+		private void OnCriticalError()
+		{
+			if (criticalErrorRaised)
+			{
+				return;
+			}
+
+			criticalErrorRaised = true;
+			if (logger != null)
+			{
+				logger.LogError(Resources.Processor_MediaInfoUnavailable);
+			}
+
+			EventHandler<EventArgs<string>> handler = CriticalError;
+			if (handler != null)
+			{
+				handler(this, new EventArgs<string>(Resources.Processor_MediaInfoUnavailable));
 			}
 		}
 

@@ -40,7 +40,7 @@ internal sealed class ConverterCli
       var movies = processor.ProcessFolders();
       // Only movies with at least one subtitle that is not already SRT are passed on, so movies
       // with only SRT subtitles or none are skipped.
-      processor.ProcessMovies(movies.Where(movie => movie.Subtitles.Any(subt => subt.Type != SubtitleType.Srt)));
+      processor.ProcessMovies(movies.Where(movie => movie.Subtitles.Any(subt => subt.Type != SubtitleType.SubRip)));
 
       // The handlers are detached before the processor is disposed at the end of the using block.
       processor.ProgressChanged -= processor_ProgressChanged;

@@ -714,7 +714,7 @@ internal sealed class ResourceImages
 
     internal static Bitmap GetImage3()
     {
-        return (Bitmap)GetResourceManager().GetObject("Message3", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Image3", resourceCulture);
     }
 
     internal static Bitmap GetImage4()
@@ -764,6 +764,6 @@ internal sealed class ResourceImages
 
     internal static Bitmap GetImage13()
     {
-        return (Bitmap)GetResourceManager().GetObject("Message18", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Image13", resourceCulture);
     }
 }

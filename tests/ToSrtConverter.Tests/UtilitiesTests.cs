@@ -79,7 +79,9 @@ public class UtilitiesTests
     [Fact]
     public void FileLoggerKeepsErrorsAndDropsVerboseAtErrorSeverity()
     {
-        Path file = ApplicationData.GetLocalApplicationDataFolder().Combine(DateTime.Today.ToString("yyyy-MM-dd") + ".log.partial");
+        // Today's file, or, while another logger of this process holds it, today's file with a unique name.
+        string today = DateTime.Today.ToString("yyyy-MM-dd") + ".log";
+        string folder = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(ApplicationData.GetLocalApplicationDataFolder().Combine(today)));
         string marker = Guid.NewGuid().ToString("N");
         ILogger logger = LogManager.GetFileLogger();
         logger.Severity = Severity.Error;
@@ -91,7 +93,7 @@ public class UtilitiesTests
         for (int i = 0; i < 100 && !text.Contains("error " + marker); i++)
         {
             Thread.Sleep(50);
-            text = file.IsFile ? ReadShared(file) : string.Empty;
+            text = string.Concat(Directory.GetFiles(folder, today + "*partial").Select(ReadShared));
         }
 
         Assert.Contains("error " + marker, text);

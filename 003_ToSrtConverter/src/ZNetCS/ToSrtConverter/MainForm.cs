@@ -733,14 +733,14 @@ namespace ZNetCS.ToSrtConverter
 
 				// The selection and scroll position from before the reset are restored when they
 				// are still inside the new row count.
-				if (originalIndex >= 0 && originalIndex < count - 1)
+				if (originalIndex >= 0 && originalIndex < count)
 				{
 					// Clear any selected rows
 					this.dataGridView.ClearSelection();
 					this.dataGridView.Rows[originalIndex].Selected = true;
 				}
 
-				if (originalScrolledIndex >= 0 && originalScrolledIndex < count - 1)
+				if (originalScrolledIndex >= 0 && originalScrolledIndex < count)
 				{
 					this.dataGridView.FirstDisplayedScrollingRowIndex = originalScrolledIndex;
 				}
@@ -892,10 +892,10 @@ namespace ZNetCS.ToSrtConverter
 			switch (order)
 			{
 				case SortOrder.Ascending:
-					subtitles = movie.Subtitles.OrderBy(item => item.File.MakeNatualSortEnumerable(), new EnumerableComparer<object>());
+					subtitles = movie.Subtitles.OrderBy(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>());
 					break;
 				case SortOrder.Descending:
-					subtitles = movie.Subtitles.OrderByDescending(item => item.File.MakeNatualSortEnumerable(), new EnumerableComparer<object>());
+					subtitles = movie.Subtitles.OrderByDescending(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>());
 					break;
 				default:
 					subtitles = movie.Subtitles;
@@ -954,10 +954,10 @@ namespace ZNetCS.ToSrtConverter
 			switch (order)
 			{
 				case SortOrder.Ascending:
-					this.downloadRows.AddRange(forFindingParentsOnly.OrderBy(item => item.File.MakeNatualSortEnumerable(), new EnumerableComparer<object>()));
+					this.downloadRows.AddRange(forFindingParentsOnly.OrderBy(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>()));
 					break;
 				case SortOrder.Descending:
-					this.downloadRows.AddRange(forFindingParentsOnly.OrderByDescending(item => item.File.MakeNatualSortEnumerable(), new EnumerableComparer<object>()));
+					this.downloadRows.AddRange(forFindingParentsOnly.OrderByDescending(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>()));
 					break;
 				default:
 					this.downloadRows.AddRange(forFindingParentsOnly);
@@ -1079,7 +1079,7 @@ namespace ZNetCS.ToSrtConverter
 
 		private void ClearProgress()
 		{
-			TaskBar.Instance.SetProgressState(this.Handle, TaskBarProgressState.NoProgress);
+			TaskBar.Instance.SetProgressState(this.Handle, TaskBarProgressState.None);
 		}
 
 		private void SetMarqueeProgress()

@@ -1,5 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
@@ -66,6 +67,7 @@ internal sealed class SettingsForm : Form
             components.Dispose();
         }
 
+        this.settings.PropertyChanged -= this.Settings_PropertyChanged;
         base.Dispose(disposing);
     }
 
@@ -407,29 +409,50 @@ internal sealed class SettingsForm : Form
         this.cbOutputEncoding.DataSource = new BindingSource(outputEncodings, null);
         this.cbOutputEncoding.ValueMember = "Key";
         this.cbOutputEncoding.DisplayMember = "Value";
-        this.cbOutputEncoding.DataBindings.Add("SelectedValue", this.settings, "OutputEncoding", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbOutputEncoding.DataBindings.Add("SelectedValue", this.settings, "DestinationEncodingName", true, DataSourceUpdateMode.OnPropertyChanged);
 
         this.cbInputEncoding.DataSource = new BindingSource(inputEncodings, null);
         this.cbInputEncoding.ValueMember = "Key";
         this.cbInputEncoding.DisplayMember = "Value";
-        this.cbInputEncoding.DataBindings.Add("SelectedValue", this.settings, "InputEncoding", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbInputEncoding.DataBindings.Add("SelectedValue", this.settings, "SourceEncodingName", true, DataSourceUpdateMode.OnPropertyChanged);
 
         this.dgvPaths.DataSource = this.settings.Paths;
-        this.cbDeleteOriginalFiles.DataBindings.Add("Checked", this.settings, "DeleteOriginalFiles", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbDeleteOriginalFiles.DataBindings.Add("Checked", this.settings, "Backup", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbBackupPath.DataBindings.Add("Text", this.settings, "BackupPath", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.tbBackupPath.DataBindings.Add("Enabled", this.settings, "DeleteOriginalFiles", true, DataSourceUpdateMode.Never);
-        this.btnBackupPath.DataBindings.Add("Enabled", this.settings, "DeleteOriginalFiles", true, DataSourceUpdateMode.Never);
-        this.cbUseMicrosoftAuthentication.DataBindings.Add("Checked", this.settings, "UseMicrosoftAuthentication", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbBackupPath.DataBindings.Add("Enabled", this.settings, "Backup", true, DataSourceUpdateMode.Never);
+        this.btnBackupPath.DataBindings.Add("Enabled", this.settings, "Backup", true, DataSourceUpdateMode.Never);
+        this.cbUseMicrosoftAuthentication.DataBindings.Add("Checked", this.settings, "Destination", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbDestinationPath.DataBindings.Add("Text", this.settings, "DestinationPath", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.tbDestinationPath.DataBindings.Add("Enabled", this.settings, "UseMicrosoftAuthentication", true, DataSourceUpdateMode.Never);
-        this.btnDestinationPath.DataBindings.Add("Enabled", this.settings, "UseMicrosoftAuthentication", true, DataSourceUpdateMode.Never);
-        this.cbIncludeMediaInfoInfo.DataBindings.Add("Checked", this.settings, "IncludeMediaInfoInfo", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbDestinationPath.DataBindings.Add("Enabled", this.settings, "Destination", true, DataSourceUpdateMode.Never);
+        this.btnDestinationPath.DataBindings.Add("Enabled", this.settings, "Destination", true, DataSourceUpdateMode.Never);
+        this.cbIncludeMediaInfoInfo.DataBindings.Add("Checked", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbMediaInfoExePath.DataBindings.Add("Text", this.settings, "MediaInfoExePath", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.tbMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "IncludeMediaInfoInfo", true, DataSourceUpdateMode.Never);
-        this.btnMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "IncludeMediaInfoInfo", true, DataSourceUpdateMode.Never);
-        this.cbTranslate.DataBindings.Add("Checked", this.settings, "TranslateFilePaths", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.cbMonitor.DataBindings.Add("Checked", this.settings, "EnableWatcher", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.cbUseOutputWriteThrough.DataBindings.Add("Checked", this.settings, "UseOutputWriteThrough", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.tbMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.Never);
+        this.btnMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.Never);
+        this.cbTranslate.DataBindings.Add("Checked", this.settings, "FixTags", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbMonitor.DataBindings.Add("Checked", this.settings, "Stamp", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbUseOutputWriteThrough.DataBindings.Add("Checked", this.settings, "DoNotProcess", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.settings.PropertyChanged += this.Settings_PropertyChanged;
+    }
+
+    /// <summary>
+    /// Reads a changed setting into the controls bound to it, such as the Enabled of the boxes an
+    /// option governs; Mono's simple bindings do not follow INotifyPropertyChanged.
+    /// </summary>
+    private void Settings_PropertyChanged(Object sender, PropertyChangedEventArgs e)
+    {
+        foreach (var binding in GetControls(this).SelectMany(control => control.DataBindings.Cast<Binding>()).ToList())
+        {
+            if (binding.BindingMemberInfo.BindingField == e.PropertyName)
+            {
+                binding.ReadValue();
+            }
+        }
+    }
+
+    private static IEnumerable<Control> GetControls(Control parent)
+    {
+        return parent.Controls.Cast<Control>().SelectMany(control => new[] { control }.Concat(GetControls(control)));
     }
 
     private void Button_Click(Object sender, EventArgs e)

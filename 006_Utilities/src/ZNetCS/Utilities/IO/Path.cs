@@ -1,12 +1,14 @@
 namespace ZNetCS.Utilities.IO
 {
     using System;
+    using System.ComponentModel;
     using System.IO;
     using System.Linq;
 
     /// <summary>
     /// A path to a file or a folder; converts from and to its text.
     /// </summary>
+    [TypeConverter(typeof(PathConverter))]
     public class Path
     {
         #region Fields

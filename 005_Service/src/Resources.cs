@@ -49,9 +49,9 @@ internal static class Resources
         get { return ResourceManager.GetString("Processor_SearchingFolder", Culture); }
     }
 
-    internal static string Processor_Converted
+    internal static string Processor_Processed
     {
-        get { return ResourceManager.GetString("Processor_Converted", Culture); }
+        get { return ResourceManager.GetString("Processor_Processed", Culture); }
     }
 
     internal static string Processor_ConversionFailed

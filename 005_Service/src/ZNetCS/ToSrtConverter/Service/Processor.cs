@@ -177,7 +177,7 @@ namespace ZNetCS.ToSrtConverter.Service
 					}
 				}
 
-				OnProgressChanged((i + 1) * 100 / subtitles.Count, string.Format(Resources.Processor_Converted, subtitle.FullPath));
+				OnProgressChanged((i + 1) * 100 / subtitles.Count, string.Format(Resources.Processor_Processed, subtitle.FullPath));
 			}
 		}
 

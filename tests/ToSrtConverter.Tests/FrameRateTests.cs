@@ -16,10 +16,9 @@ public class FrameRateTests
 
     private static Subtitle Search(Settings settings, List<string> critical)
     {
-        using (var processor = new Processor())
+        using (Processor processor = SearchTests.ProcessorFor(settings, new List<string>()))
         {
             processor.CriticalError += (sender, e) => critical.Add(e.Value);
-            processor.Initialize(new TestLogger(), settings);
             return processor.ProcessFolders().SelectMany(m => m.Subtitles).Single(s => s.File == "a.sub");
         }
     }

@@ -396,34 +396,6 @@ namespace ZNetCS.ToSrtConverter.Service
 			return SubtitleType.Unknown;
 		}
 
-		/// <summary>
-		/// The encoding that a byte-order mark names, or null when there is none.
-		/// </summary>
-		private static Encoding DetectEncoding(byte[] bytes)
-		{
-			if (bytes.Length >= 3 && bytes[0] == 0xEF && bytes[1] == 0xBB && bytes[2] == 0xBF)
-			{
-				return Encoding.UTF8;
-			}
-
-			if (bytes.Length >= 4 && bytes[0] == 0xFF && bytes[1] == 0xFE && bytes[2] == 0 && bytes[3] == 0)
-			{
-				return Encoding.UTF32;
-			}
-
-			if (bytes.Length >= 2 && bytes[0] == 0xFF && bytes[1] == 0xFE)
-			{
-				return Encoding.Unicode;
-			}
-
-			if (bytes.Length >= 2 && bytes[0] == 0xFE && bytes[1] == 0xFF)
-			{
-				return Encoding.BigEndianUnicode;
-			}
-
-			return null;
-		}
-
 		private void SearchFolder(string folder, ISet<Movie> movies, CancellationToken token)
 		{
 			token.ThrowIfCancellationRequested();
@@ -566,8 +538,21 @@ namespace ZNetCS.ToSrtConverter.Service
 		private Subtitle CreateSubtitle(Path file)
 		{
 			var subtitle = new Subtitle { FullPath = file };
-			subtitle.Encoding = DetectEncoding(File.ReadAllBytes(file)) ?? settings.SourceEncoding;
-			subtitle.Type = DetectType(File.ReadAllLines(file, subtitle.Encoding));
+
+			// The reader takes the encoding that a byte-order mark names, else the source encoding.
+			var lines = new List<string>();
+			using (var reader = new StreamReader(file, settings.SourceEncoding, true))
+			{
+				string line;
+				while ((line = reader.ReadLine()) != null)
+				{
+					lines.Add(line);
+				}
+
+				subtitle.Encoding = reader.CurrentEncoding;
+			}
+
+			subtitle.Type = DetectType(lines);
 			subtitle.Duplicate = subtitle.Type != SubtitleType.SubRip && GetTarget(subtitle).IsFile;
 			return subtitle;
 		}

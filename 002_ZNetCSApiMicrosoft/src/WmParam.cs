@@ -45,9 +45,6 @@ namespace ZNetCS.Api.Microsoft
     public enum WmParam
     {
         MkLButton = 1,
-        /// <summary>
-        /// Value 5 equals 1 | 4, so it is not a single bit like MkLButton.
-        /// </summary>
-        MkRButton = 5,
+        MkRButton = 2,
     }
 }

@@ -160,17 +160,18 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
                 case TextStyle.FontColor:
                 {
                     var color = header.Value.ToString();
+                    var hex = color.StartsWith("&H") ? color.Substring(2) : color;
                     string res;
-                    // A six-character value without the "&H" prefix has its three character pairs
-                    // reversed, so "AABBCC" becomes "ccbbaa".
-                    if (color.StartsWith("&H") == false && color.Length == 6)
+                    // A six-character value, with or without the "&H" prefix, has its three
+                    // character pairs reversed, so "AABBCC" becomes "ccbbaa".
+                    if (hex.Length == 6)
                     {
-                        var hexArray = color.Select(lx => lx.ToString(CultureInfo.InvariantCulture)).ToList();
+                        var hexArray = hex.Select(lx => lx.ToString(CultureInfo.InvariantCulture)).ToList();
                         res = string.Format("{0}{1}{2}{3}{4}{5}", hexArray.ElementAt(4), hexArray.ElementAt(5), hexArray.ElementAt(2), hexArray.ElementAt(3), hexArray.ElementAt(0), hexArray.ElementAt(1));
                     }
                     else
                     {
-                        res = color;
+                        res = hex;
                     }
                     builder.Append(color.StartsWith("&H") ? string.Format(" color=#{0}", res.ToLower()) : string.Format(" color=#{0}", res.ToLower()));
                 }

@@ -75,7 +75,7 @@ public class ConversionTests
         using (var folder = new TempFolder())
         {
             folder.File("a.avi");
-            folder.File("a.txt", "[1][2]{y:i}Line only|plain\n[3][4]{Y:b,u}Whole|entry\n[5][6]{c:$0000FF}Red|/Slanted\n[7][8]{s:20}{f:Arial}Big\n");
+            folder.File("a.txt", "[1][2]{y:i}Line only|plain\n[3][4]{Y:b,u}Whole|entry\n[5][6]{c:$0000FF}Red|/Slanted\n[7][8]{s:20}{f:Arial}Big\n[9][10]{c:&HFF0000}Blue\n");
             folder.File("b.avi");
             folder.File("b.txt", "[1][2]{y:i}Kept\n");
             Settings settings = SearchTests.SettingsFor(folder.Root);
@@ -87,7 +87,7 @@ public class ConversionTests
 
             string[] lines = File.ReadAllLines(Path.Combine(folder.Root, "tagged/a.srt")).Where(l => l.Length > 0 && !char.IsDigit(l[0])).ToArray();
             Assert.Equal(
-                new[] { "<i>Line only</i>", "plain", "<u><b>Whole", "entry</b></u>", "<font color=#ff0000>Red</font>", "<i>Slanted</i>", "<font size=\"20\" face=\"Arial\">Big</font>" },
+                new[] { "<i>Line only</i>", "plain", "<u><b>Whole", "entry</b></u>", "<font color=#ff0000>Red</font>", "<i>Slanted</i>", "<font size=\"20\" face=\"Arial\">Big</font>", "<font color=#0000ff>Blue</font>" },
                 lines);
 
             settings.FixTags = false;

@@ -155,10 +155,10 @@ namespace ZNetCS.ToSrtConverter.Service
 				// A blank name clears the encoding and stores an empty string rather than null.
 				if (value.IsNotNullOrWhiteSpace())
 				{
-					destinationEncodingName = value;
-					// Throws for a name the platform does not know, leaving the old encoding in
-					// place.
+					// Throws for a name the platform does not know, leaving the old name and
+					// encoding in place.
 					DestinationEncoding = Encoding.GetEncoding(value);
+					destinationEncodingName = value;
 				}
 				else
 				{
@@ -289,8 +289,8 @@ namespace ZNetCS.ToSrtConverter.Service
 					return;
 				}
 
-				sourceEncodingName = value;
 				sourceEncoding = Encoding.GetEncoding(value);
+				sourceEncodingName = value;
 				OnPropertyChanged(new PropertyChangedEventArgs("SourceEncodingName"));
 			}
 		}
@@ -388,13 +388,14 @@ namespace ZNetCS.ToSrtConverter.Service
 
 		/// <summary>
 		/// Reads the non-public member list of ExtensionDataObject by reflection (DataMemberList on
-		/// .NET Framework, Members under Mono); returns null when nothing unknown was read.
+		/// .NET Framework, Members under Mono); returns null when nothing unknown was read or neither
+		/// member exists.
 		/// </summary>
 		private IList CheckForExtensionDataMembers()
 		{
 			PropertyInfo dataPropertyInfo = typeof(ExtensionDataObject).GetProperty("DataMemberList", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
 				?? typeof(ExtensionDataObject).GetProperty("Members", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
-			var dataMemberList = (IList)dataPropertyInfo.GetValue(ExtensionData, null);
+			var dataMemberList = (IList)dataPropertyInfo?.GetValue(ExtensionData, null);
 
 			if (dataMemberList == null || dataMemberList.Count <= 0)
 			{

@@ -1,9 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using ZNetCS.Utilities.Collections;
 using ZNetCS.Utilities.Extensions;
@@ -19,7 +20,9 @@ public class UtilitiesTests
     {
         None = 0,
         A = 1,
-        B = 2
+        B = 2,
+        Top = int.MinValue,
+        All = -1
     }
 
     [Fact]
@@ -40,6 +43,8 @@ public class UtilitiesTests
         Assert.True(value.Has(Flags.B));
         Assert.Equal(Flags.A, value.Remove(Flags.B));
         Assert.False(Flags.A.Has(Flags.B));
+        Assert.Equal(Flags.Top | Flags.A, Flags.Top.Add(Flags.A));
+        Assert.Equal(Flags.All & ~Flags.B, Flags.All.Remove(Flags.B));
 
         Assert.Equal(new[] { 1, 2, 3, 4, 6, 12 }, 12.Factors());
         Assert.True(3.Divides(12));
@@ -79,25 +84,30 @@ public class UtilitiesTests
     [Fact]
     public void FileLoggerKeepsErrorsAndDropsVerboseAtErrorSeverity()
     {
-        // Today's file, or, while another logger of this process holds it, today's file with a unique name.
-        string today = DateTime.Today.ToString("yyyy-MM-dd") + ".log";
-        string folder = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(ApplicationData.GetLocalApplicationDataFolder().Combine(today)));
-        string marker = Guid.NewGuid().ToString("N");
-        ILogger logger = LogManager.GetFileLogger();
-        logger.Severity = Severity.Error;
-        logger.LogVerbose("verbose " + marker);
-        logger.LogError("error " + marker);
-        logger.Dispose();
-
-        string text = string.Empty;
-        for (int i = 0; i < 100 && !text.Contains("error " + marker); i++)
+        using (var folder = new TempFolder())
         {
-            Thread.Sleep(50);
-            text = string.Concat(Directory.GetFiles(folder, today + "*partial").Select(ReadShared));
-        }
+            var logger = new FileLogger(new Path(folder.Root)) { Enabled = true, Severity = Severity.Error };
+            logger.LogVerbose("verbose");
+            logger.LogError("error");
+            logger.Dispose();
 
-        Assert.Contains("error " + marker, text);
-        Assert.DoesNotContain("verbose " + marker, text);
+            // Dispose writes what was still queued, then closes the file for good.
+            string file = Directory.GetFiles(folder.Root).Single();
+            Assert.EndsWith(DateTime.Today.ToString("yyyy-MM-dd") + ".log.partial", file);
+            Assert.Contains("error", ReadShared(file));
+            Assert.DoesNotContain("verbose", ReadShared(file));
+            new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+    }
+
+    [Fact]
+    public void AsyncLoggerGoesOnAfterAFailedWrite()
+    {
+        var logger = new FailingLogger();
+        logger.LogError("fail");
+        logger.LogError("kept");
+        Assert.True(Task.Run(() => logger.Dispose()).Wait(10000), "Dispose hung");
+        Assert.Equal(new[] { "kept" }, logger.Written);
     }
 
     [Fact]
@@ -122,6 +132,26 @@ public class UtilitiesTests
         using (var reader = new StreamReader(stream))
         {
             return reader.ReadToEnd();
+        }
+    }
+
+    private sealed class FailingLogger : LoggerAsyncBase
+    {
+        public FailingLogger()
+        {
+            Enabled = true;
+        }
+
+        public List<string> Written { get; } = new List<string>();
+
+        protected override void AsyncLogMessage(ZNetCS.Utilities.IO.Logging.Entry row)
+        {
+            if (row.Message == "fail")
+            {
+                throw new IOException("The disk is full.");
+            }
+
+            Written.Add(row.Message);
         }
     }
 

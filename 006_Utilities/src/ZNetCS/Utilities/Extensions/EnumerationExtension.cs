@@ -44,7 +44,7 @@ namespace ZNetCS.Utilities.Extensions
                 // Both operands are widened to ulong, ORed, then converted back to the enum's
                 // underlying type; a combined value that does not fit that type makes ChangeType
                 // throw, and the exception is rewrapped as an ArgumentException.
-                return (T)Convert.ChangeType(ToUnsignedLong(type) | ToUnsignedLong(value), Enum.GetUnderlyingType(typeof(T)));
+                return (T)ToUnderlyingType<T>(ToUnsignedLong(type) | ToUnsignedLong(value));
             }
             catch (Exception ex)
             {
@@ -160,7 +160,7 @@ namespace ZNetCS.Utilities.Extensions
             {
                 // Clears the bits of value from type; bits of value not set in type have no
                 // effect.
-                return (T)Convert.ChangeType(ToUnsignedLong(type) & ~ToUnsignedLong(value), Enum.GetUnderlyingType(typeof(T)));
+                return (T)ToUnderlyingType<T>(ToUnsignedLong(type) & ~ToUnsignedLong(value));
             }
             catch (Exception ex)
             {
@@ -171,6 +171,35 @@ namespace ZNetCS.Utilities.Extensions
         #endregion
 
         #region Methods
+
+        /// <summary>
+        /// Converts the specified bits back to the underlying type of <typeparamref name="T"/>.
+        /// </summary>
+        /// <typeparam name="T">
+        /// Any available enum
+        /// </typeparam>
+        /// <param name="value">
+        /// The bits, as <see cref="ToUnsignedLong"/> gives them.
+        /// </param>
+        /// <returns>
+        /// The value of the underlying type.
+        /// </returns>
+        private static object ToUnderlyingType<T>(ulong value)
+        {
+            // A signed type's bits were sign-extended, so they are read back as a long; a negative
+            // member such as -1 then converts instead of overflowing.
+            Type underlyingType = Enum.GetUnderlyingType(typeof(T));
+            switch (Type.GetTypeCode(underlyingType))
+            {
+                case TypeCode.SByte:
+                case TypeCode.Int16:
+                case TypeCode.Int32:
+                case TypeCode.Int64:
+                    return Convert.ChangeType(unchecked((long)value), underlyingType, CultureInfo.InvariantCulture);
+            }
+
+            return Convert.ChangeType(value, underlyingType, CultureInfo.InvariantCulture);
+        }
 
         /// <summary>
         /// Returns an <see cref="ulong"/> representation of the specified argument.

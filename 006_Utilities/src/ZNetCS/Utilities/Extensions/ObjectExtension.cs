@@ -1,7 +1,5 @@
 namespace ZNetCS.Utilities.Extensions
 {
-    using System.Collections.Generic;
-
     /// <summary>
     /// The object extension.
     /// </summary>
@@ -40,9 +38,8 @@ namespace ZNetCS.Utilities.Extensions
         /// </returns>
         public static bool IsNull<T>(this T value)
         {
-            // Compares against default(T), so for value types a zero or default value counts as
-            // null; for example 0.IsNull() is true.
-            return EqualityComparer<T>.Default.Equals(value, default(T));
+            // Only a reference or nullable value can be null; 0.IsNull() is false.
+            return value == null;
         }
 
         #endregion

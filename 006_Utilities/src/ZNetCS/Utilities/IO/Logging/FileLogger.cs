@@ -37,6 +37,11 @@ namespace ZNetCS.Utilities.IO.Logging
         private StreamWriter stream;
 
         /// <summary>
+        /// Guards the stream against use from the caller and the worker thread at once.
+        /// </summary>
+        private readonly object streamLock = new object();
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="FileLogger"/> class that writes into the local
         /// application data folder.
         /// </summary>
@@ -74,9 +79,12 @@ namespace ZNetCS.Utilities.IO.Logging
         /// </summary>
         public override void Flush()
         {
-            if (this.stream != null)
+            lock (this.streamLock)
             {
-                this.stream.Flush();
+                if (this.stream != null)
+                {
+                    this.stream.Flush();
+                }
             }
 
             base.Flush();
@@ -90,11 +98,14 @@ namespace ZNetCS.Utilities.IO.Logging
         /// </param>
         protected override void AsyncLogMessage(Entry row)
         {
-            if (this.ensureStreamCreated())
+            lock (this.streamLock)
             {
-                // Runs on the background worker thread; a file that cannot be opened silently
-                // drops the entry.
-                this.stream.WriteLine(row.ToString());
+                if (this.ensureStreamCreated())
+                {
+                    // Runs on the background worker thread; a file that cannot be opened silently
+                    // drops the entry.
+                    this.stream.WriteLine(row.ToString());
+                }
             }
         }
 
@@ -109,6 +120,10 @@ namespace ZNetCS.Utilities.IO.Logging
         /// </remarks>
         protected override void Dispose(bool disposing)
         {
+            // The base runs first and waits for the worker's last pass, so entries still queued
+            // are written before the stream is closed and none reopens it.
+            base.Dispose(disposing);
+
             if (!this.disposed)
             {
                 if (disposing && this.stream != null)
@@ -121,10 +136,6 @@ namespace ZNetCS.Utilities.IO.Logging
 
                 this.disposed = true;
             }
-
-            // The base runs after the stream has been closed and nulled, so entries still queued
-            // reach ensureStreamCreated, which reopens a stream.
-            base.Dispose(disposing);
         }
 
         /// <summary>

@@ -37,6 +37,11 @@ namespace ZNetCS.Utilities.IO.Logging
         /// </summary>
         private readonly Queue<Action> queue = new Queue<Action>();
 
+        /// <summary>
+        /// The task that writes the queued entries.
+        /// </summary>
+        private readonly Task worker;
+
         #endregion
 
         #region Constructors and Destructors
@@ -46,7 +51,7 @@ namespace ZNetCS.Utilities.IO.Logging
         /// </summary>
         protected LoggerAsyncBase()
         {
-            Task.Factory.StartNew(() =>
+            this.worker = Task.Factory.StartNew(() =>
             {
                 while (!this.isCanceling)
                 {
@@ -67,9 +72,14 @@ namespace ZNetCS.Utilities.IO.Logging
 
                     foreach (Action item in q)
                     {
-                        // An exception thrown here ends the worker task, and no later entries are
-                        // written.
-                        item();
+                        try
+                        {
+                            item();
+                        }
+                        catch (Exception)
+                        {
+                            // A failed write loses only its own entry; the worker goes on.
+                        }
                     }
                 }
             }, TaskCreationOptions.LongRunning);
@@ -127,11 +137,13 @@ namespace ZNetCS.Utilities.IO.Logging
                 {
                     // Flush waits until the worker is waiting again, which means the batch in
                     // progress has finished. The cancel flag is set after that, and Set wakes the
-                    // worker for one last pass before it exits.
+                    // worker for one last pass, which is waited for before the event is released.
                     this.Flush();
                 
                     this.isCanceling = true;
                     this.reset.Set();
+                    this.worker.Wait();
+                    this.reset.Close();
                 }
 
                 this.disposed = true;
@@ -148,7 +160,7 @@ namespace ZNetCS.Utilities.IO.Logging
         public virtual void Flush()
         {
             // Polls every millisecond until the worker is waiting. It does not wait for the queue
-            // to drain, and it never returns if the worker task has died.
+            // to drain.
             while (!this.isExecuting)
             {
                 Thread.Sleep(1);

@@ -1009,6 +1009,8 @@ namespace ZNetCS.ToSrtConverter
 			}
 			catch (Exception exception)
 			{
+				// Defaults stand in for settings that can't be read.
+				this.settings = new Settings();
 				this.logger.LogException(exception);
 			}
 		}

@@ -19,9 +19,9 @@ internal sealed class SettingsForm : Form
 {
     private IContainer components;
     private ZNetCS.Utilities.Forms.DataGridView dgvPaths;
-    private Label lblAuthentication;
-    private CheckBox cbUseMicrosoftAuthentication;
-    private CheckBox cbDeleteOriginalFiles;
+    private Label lblSourcePaths;
+    private CheckBox cbDestination;
+    private CheckBox cbBackup;
     private Button btnDestinationPath;
     private Button btnBackupPath;
     private TextBox tbDestinationPath;
@@ -33,21 +33,21 @@ internal sealed class SettingsForm : Form
     private Button btnRemove;
     private DataGridViewTextBoxColumn clmSourcePath;
     private DataGridViewButtonColumn clmBrowse;
-    private CheckBox cbTranslate;
+    private CheckBox cbFixTags;
     private GroupBox gbPaths;
     private GroupBox gbFiles;
-    private CheckBox cbMonitor;
+    private CheckBox cbStamp;
     private ToolTip tipHelp;
     private GroupBox gbEncoding;
     private Label lblOutputEncoding;
     private ComboBox cbOutputEncoding;
     private Label lblInputEncoding;
     private ComboBox cbInputEncoding;
-    private CheckBox cbUseOutputWriteThrough;
+    private CheckBox cbDoNotProcess;
     private TextBox tbMediaInfoExePath;
     private Label lblMediaInfoExePath;
     private Button btnMediaInfoExePath;
-    private CheckBox cbIncludeMediaInfoInfo;
+    private CheckBox cbMediaInfoExe;
     private readonly ISettings settings;
 
     public SettingsForm(ISettings settings)
@@ -82,9 +82,9 @@ internal sealed class SettingsForm : Form
         this.components = new System.ComponentModel.Container();
         var resources = new ComponentResourceManager(typeof(SettingsForm));
         var _dataGridViewCellStyle = new DataGridViewCellStyle();
-        this.lblAuthentication = new Label();
-        this.cbUseMicrosoftAuthentication = new CheckBox();
-        this.cbDeleteOriginalFiles = new CheckBox();
+        this.lblSourcePaths = new Label();
+        this.cbDestination = new CheckBox();
+        this.cbBackup = new CheckBox();
         this.btnDestinationPath = new Button();
         this.btnBackupPath = new Button();
         this.tbDestinationPath = new TextBox();
@@ -97,15 +97,15 @@ internal sealed class SettingsForm : Form
         this.clmBrowse = new DataGridViewButtonColumn();
         this.btnAdd = new Button();
         this.btnRemove = new Button();
-        this.cbTranslate = new CheckBox();
+        this.cbFixTags = new CheckBox();
         this.gbPaths = new GroupBox();
         this.tbMediaInfoExePath = new TextBox();
         this.lblMediaInfoExePath = new Label();
         this.btnMediaInfoExePath = new Button();
-        this.cbIncludeMediaInfoInfo = new CheckBox();
+        this.cbMediaInfoExe = new CheckBox();
         this.gbFiles = new GroupBox();
-        this.cbUseOutputWriteThrough = new CheckBox();
-        this.cbMonitor = new CheckBox();
+        this.cbDoNotProcess = new CheckBox();
+        this.cbStamp = new CheckBox();
         this.tipHelp = new ToolTip(this.components);
         this.cbOutputEncoding = new ComboBox();
         this.cbInputEncoding = new ComboBox();
@@ -118,24 +118,24 @@ internal sealed class SettingsForm : Form
         this.gbEncoding.SuspendLayout();
         this.SuspendLayout();
         // 
-        // lblAuthentication
+        // lblSourcePaths
         // 
-        resources.ApplyResources(this.lblAuthentication, "lblAuthentication");
-        this.lblAuthentication.Name = "lblAuthentication";
+        resources.ApplyResources(this.lblSourcePaths, "lblSourcePaths");
+        this.lblSourcePaths.Name = "lblSourcePaths";
         // 
-        // cbUseMicrosoftAuthentication
+        // cbDestination
         // 
-        resources.ApplyResources(this.cbUseMicrosoftAuthentication, "cbUseMicrosoftAuthentication");
-        this.cbUseMicrosoftAuthentication.Name = "cbUseMicrosoftAuthentication";
-        this.tipHelp.SetToolTip(this.cbUseMicrosoftAuthentication, resources.GetString("cbUseMicrosoftAuthentication.ToolTip"));
-        this.cbUseMicrosoftAuthentication.UseVisualStyleBackColor = true;
+        resources.ApplyResources(this.cbDestination, "cbDestination");
+        this.cbDestination.Name = "cbDestination";
+        this.tipHelp.SetToolTip(this.cbDestination, resources.GetString("cbDestination.ToolTip"));
+        this.cbDestination.UseVisualStyleBackColor = true;
         // 
-        // cbDeleteOriginalFiles
+        // cbBackup
         // 
-        resources.ApplyResources(this.cbDeleteOriginalFiles, "cbDeleteOriginalFiles");
-        this.cbDeleteOriginalFiles.Name = "cbDeleteOriginalFiles";
-        this.tipHelp.SetToolTip(this.cbDeleteOriginalFiles, resources.GetString("cbDeleteOriginalFiles.ToolTip"));
-        this.cbDeleteOriginalFiles.UseVisualStyleBackColor = true;
+        resources.ApplyResources(this.cbBackup, "cbBackup");
+        this.cbBackup.Name = "cbBackup";
+        this.tipHelp.SetToolTip(this.cbBackup, resources.GetString("cbBackup.ToolTip"));
+        this.cbBackup.UseVisualStyleBackColor = true;
         // 
         // btnDestinationPath
         // 
@@ -233,12 +233,12 @@ internal sealed class SettingsForm : Form
         this.btnRemove.UseVisualStyleBackColor = true;
         this.btnRemove.Click += new EventHandler(this.Button_Click);
         // 
-        // cbTranslate
+        // cbFixTags
         // 
-        resources.ApplyResources(this.cbTranslate, "cbTranslate");
-        this.cbTranslate.Name = "cbTranslate";
-        this.tipHelp.SetToolTip(this.cbTranslate, resources.GetString("cbTranslate.ToolTip"));
-        this.cbTranslate.UseVisualStyleBackColor = true;
+        resources.ApplyResources(this.cbFixTags, "cbFixTags");
+        this.cbFixTags.Name = "cbFixTags";
+        this.tipHelp.SetToolTip(this.cbFixTags, resources.GetString("cbFixTags.ToolTip"));
+        this.cbFixTags.UseVisualStyleBackColor = true;
         // 
         // gbPaths
         // 
@@ -251,10 +251,10 @@ internal sealed class SettingsForm : Form
         this.gbPaths.Controls.Add(this.btnMediaInfoExePath);
         this.gbPaths.Controls.Add(this.tbDestinationPath);
         this.gbPaths.Controls.Add(this.btnBackupPath);
-        this.gbPaths.Controls.Add(this.cbIncludeMediaInfoInfo);
+        this.gbPaths.Controls.Add(this.cbMediaInfoExe);
         this.gbPaths.Controls.Add(this.btnDestinationPath);
-        this.gbPaths.Controls.Add(this.cbDeleteOriginalFiles);
-        this.gbPaths.Controls.Add(this.cbUseMicrosoftAuthentication);
+        this.gbPaths.Controls.Add(this.cbBackup);
+        this.gbPaths.Controls.Add(this.cbDestination);
         this.gbPaths.Name = "gbPaths";
         this.gbPaths.TabStop = false;
         // 
@@ -276,35 +276,35 @@ internal sealed class SettingsForm : Form
         this.btnMediaInfoExePath.UseVisualStyleBackColor = true;
         this.btnMediaInfoExePath.Click += new EventHandler(this.Button_Click);
         // 
-        // cbIncludeMediaInfoInfo
+        // cbMediaInfoExe
         // 
-        resources.ApplyResources(this.cbIncludeMediaInfoInfo, "cbIncludeMediaInfoInfo");
-        this.cbIncludeMediaInfoInfo.Name = "cbIncludeMediaInfoInfo";
-        this.tipHelp.SetToolTip(this.cbIncludeMediaInfoInfo, resources.GetString("cbIncludeMediaInfoInfo.ToolTip"));
-        this.cbIncludeMediaInfoInfo.UseVisualStyleBackColor = true;
+        resources.ApplyResources(this.cbMediaInfoExe, "cbMediaInfoExe");
+        this.cbMediaInfoExe.Name = "cbMediaInfoExe";
+        this.tipHelp.SetToolTip(this.cbMediaInfoExe, resources.GetString("cbMediaInfoExe.ToolTip"));
+        this.cbMediaInfoExe.UseVisualStyleBackColor = true;
         // 
         // gbFiles
         // 
         resources.ApplyResources(this.gbFiles, "gbFiles");
-        this.gbFiles.Controls.Add(this.cbUseOutputWriteThrough);
-        this.gbFiles.Controls.Add(this.cbMonitor);
-        this.gbFiles.Controls.Add(this.cbTranslate);
+        this.gbFiles.Controls.Add(this.cbDoNotProcess);
+        this.gbFiles.Controls.Add(this.cbStamp);
+        this.gbFiles.Controls.Add(this.cbFixTags);
         this.gbFiles.Name = "gbFiles";
         this.gbFiles.TabStop = false;
         // 
-        // cbUseOutputWriteThrough
+        // cbDoNotProcess
         // 
-        resources.ApplyResources(this.cbUseOutputWriteThrough, "cbUseOutputWriteThrough");
-        this.cbUseOutputWriteThrough.Name = "cbUseOutputWriteThrough";
-        this.tipHelp.SetToolTip(this.cbUseOutputWriteThrough, resources.GetString("cbUseOutputWriteThrough.ToolTip"));
-        this.cbUseOutputWriteThrough.UseVisualStyleBackColor = true;
+        resources.ApplyResources(this.cbDoNotProcess, "cbDoNotProcess");
+        this.cbDoNotProcess.Name = "cbDoNotProcess";
+        this.tipHelp.SetToolTip(this.cbDoNotProcess, resources.GetString("cbDoNotProcess.ToolTip"));
+        this.cbDoNotProcess.UseVisualStyleBackColor = true;
         // 
-        // cbMonitor
+        // cbStamp
         // 
-        resources.ApplyResources(this.cbMonitor, "cbMonitor");
-        this.cbMonitor.Name = "cbMonitor";
-        this.tipHelp.SetToolTip(this.cbMonitor, resources.GetString("cbMonitor.ToolTip"));
-        this.cbMonitor.UseVisualStyleBackColor = true;
+        resources.ApplyResources(this.cbStamp, "cbStamp");
+        this.cbStamp.Name = "cbStamp";
+        this.tipHelp.SetToolTip(this.cbStamp, resources.GetString("cbStamp.ToolTip"));
+        this.cbStamp.UseVisualStyleBackColor = true;
         // 
         // tipHelp
         // 
@@ -362,7 +362,7 @@ internal sealed class SettingsForm : Form
         this.Controls.Add(this.gbPaths);
         this.Controls.Add(this.btnRemove);
         this.Controls.Add(this.btnAdd);
-        this.Controls.Add(this.lblAuthentication);
+        this.Controls.Add(this.lblSourcePaths);
         this.Controls.Add(this.dgvPaths);
         this.MaximizeBox = false;
         this.MinimizeBox = false;
@@ -417,21 +417,21 @@ internal sealed class SettingsForm : Form
         this.cbInputEncoding.DataBindings.Add("SelectedValue", this.settings, "SourceEncodingName", true, DataSourceUpdateMode.OnPropertyChanged);
 
         this.dgvPaths.DataSource = this.settings.Paths;
-        this.cbDeleteOriginalFiles.DataBindings.Add("Checked", this.settings, "Backup", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbBackup.DataBindings.Add("Checked", this.settings, "Backup", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbBackupPath.DataBindings.Add("Text", this.settings, "BackupPath", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbBackupPath.DataBindings.Add("Enabled", this.settings, "Backup", true, DataSourceUpdateMode.Never);
         this.btnBackupPath.DataBindings.Add("Enabled", this.settings, "Backup", true, DataSourceUpdateMode.Never);
-        this.cbUseMicrosoftAuthentication.DataBindings.Add("Checked", this.settings, "Destination", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbDestination.DataBindings.Add("Checked", this.settings, "Destination", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbDestinationPath.DataBindings.Add("Text", this.settings, "DestinationPath", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbDestinationPath.DataBindings.Add("Enabled", this.settings, "Destination", true, DataSourceUpdateMode.Never);
         this.btnDestinationPath.DataBindings.Add("Enabled", this.settings, "Destination", true, DataSourceUpdateMode.Never);
-        this.cbIncludeMediaInfoInfo.DataBindings.Add("Checked", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbMediaInfoExe.DataBindings.Add("Checked", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbMediaInfoExePath.DataBindings.Add("Text", this.settings, "MediaInfoExePath", true, DataSourceUpdateMode.OnPropertyChanged);
         this.tbMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.Never);
         this.btnMediaInfoExePath.DataBindings.Add("Enabled", this.settings, "MediaInfoExe", true, DataSourceUpdateMode.Never);
-        this.cbTranslate.DataBindings.Add("Checked", this.settings, "FixTags", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.cbMonitor.DataBindings.Add("Checked", this.settings, "Stamp", true, DataSourceUpdateMode.OnPropertyChanged);
-        this.cbUseOutputWriteThrough.DataBindings.Add("Checked", this.settings, "DoNotProcess", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbFixTags.DataBindings.Add("Checked", this.settings, "FixTags", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbStamp.DataBindings.Add("Checked", this.settings, "Stamp", true, DataSourceUpdateMode.OnPropertyChanged);
+        this.cbDoNotProcess.DataBindings.Add("Checked", this.settings, "DoNotProcess", true, DataSourceUpdateMode.OnPropertyChanged);
         this.settings.PropertyChanged += this.Settings_PropertyChanged;
     }
 

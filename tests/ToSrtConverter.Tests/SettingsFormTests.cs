@@ -17,7 +17,7 @@ public class SettingsFormTests
             form.Show();
             Application.DoEvents();
 
-            var destination = WindowTests.Get<CheckBox>(form, "cbUseMicrosoftAuthentication");
+            var destination = WindowTests.Get<CheckBox>(form, "cbDestination");
             var destinationPath = WindowTests.Get<TextBox>(form, "tbDestinationPath");
             Assert.False(destinationPath.Enabled);
             destination.Checked = true;
@@ -26,9 +26,9 @@ public class SettingsFormTests
             destinationPath.Text = "/out";
             Assert.Equal("/out", (string)settings.DestinationPath);
 
-            WindowTests.Get<CheckBox>(form, "cbTranslate").Checked = true;
-            WindowTests.Get<CheckBox>(form, "cbMonitor").Checked = false;
-            WindowTests.Get<CheckBox>(form, "cbUseOutputWriteThrough").Checked = true;
+            WindowTests.Get<CheckBox>(form, "cbFixTags").Checked = true;
+            WindowTests.Get<CheckBox>(form, "cbStamp").Checked = false;
+            WindowTests.Get<CheckBox>(form, "cbDoNotProcess").Checked = true;
             WindowTests.Get<ComboBox>(form, "cbOutputEncoding").SelectedValue = "utf-16";
             Assert.True(settings.FixTags && settings.DoNotProcess);
             Assert.False(settings.Stamp);

@@ -605,19 +605,19 @@ internal sealed class ResourceStrings
         resourceCulture = culture;
     }
 
-    internal static String GetMessage1()
+    internal static String GetStopping()
     {
-        return GetResourceManager().GetString("Message1", resourceCulture);
+        return GetResourceManager().GetString("Stopping", resourceCulture);
     }
 
-    internal static String GetMessage2()
+    internal static String GetErrorsHappened()
     {
-        return GetResourceManager().GetString("Message2", resourceCulture);
+        return GetResourceManager().GetString("ErrorsHappened", resourceCulture);
     }
 
-    internal static String GetMessage3()
+    internal static String GetErrorCaption()
     {
-        return GetResourceManager().GetString("Message3", resourceCulture);
+        return GetResourceManager().GetString("ErrorCaption", resourceCulture);
     }
 
     internal static String GetMessage4()
@@ -630,29 +630,29 @@ internal sealed class ResourceStrings
         return GetResourceManager().GetString("Message5", resourceCulture);
     }
 
-    internal static String GetMessage6()
+    internal static String GetMovieAndSubtitleCounts()
     {
-        return GetResourceManager().GetString("Message6", resourceCulture);
+        return GetResourceManager().GetString("MovieAndSubtitleCounts", resourceCulture);
     }
 
-    internal static String GetMessage7()
+    internal static String GetReplacingMovies()
     {
-        return GetResourceManager().GetString("Message7", resourceCulture);
+        return GetResourceManager().GetString("ReplacingMovies", resourceCulture);
     }
 
-    internal static String GetMessage8()
+    internal static String GetMoviesSorted()
     {
-        return GetResourceManager().GetString("Message8", resourceCulture);
+        return GetResourceManager().GetString("MoviesSorted", resourceCulture);
     }
 
-    internal static String GetMessage9()
+    internal static String GetMoviesListed()
     {
-        return GetResourceManager().GetString("Message9", resourceCulture);
+        return GetResourceManager().GetString("MoviesListed", resourceCulture);
     }
 
-    internal static String GetMessage10()
+    internal static String GetFolderSearchCompleted()
     {
-        return GetResourceManager().GetString("Message10", resourceCulture);
+        return GetResourceManager().GetString("FolderSearchCompleted", resourceCulture);
     }
 
     internal static String GetMessage11()
@@ -660,29 +660,29 @@ internal sealed class ResourceStrings
         return GetResourceManager().GetString("Message11", resourceCulture);
     }
 
-    internal static String GetMessage12()
+    internal static String GetGridRefreshed()
     {
-        return GetResourceManager().GetString("Message12", resourceCulture);
+        return GetResourceManager().GetString("GridRefreshed", resourceCulture);
     }
 
-    internal static String GetMessage13()
+    internal static String GetStatusBarShown()
     {
-        return GetResourceManager().GetString("Message13", resourceCulture);
+        return GetResourceManager().GetString("StatusBarShown", resourceCulture);
     }
 
-    internal static String GetMessage14()
+    internal static String GetShowingStatusBar()
     {
-        return GetResourceManager().GetString("Message14", resourceCulture);
+        return GetResourceManager().GetString("ShowingStatusBar", resourceCulture);
     }
 
-    internal static String GetMessage15()
+    internal static String GetBackupFolderMissing()
     {
-        return GetResourceManager().GetString("Message15", resourceCulture);
+        return GetResourceManager().GetString("BackupFolderMissing", resourceCulture);
     }
 
-    internal static String GetMessage16()
+    internal static String GetDestinationFolderMissing()
     {
-        return GetResourceManager().GetString("Message16", resourceCulture);
+        return GetResourceManager().GetString("DestinationFolderMissing", resourceCulture);
     }
 
     internal static String GetMessage17()
@@ -690,9 +690,9 @@ internal sealed class ResourceStrings
         return GetResourceManager().GetString("Message17", resourceCulture);
     }
 
-    internal static String GetMessage18()
+    internal static String GetWarningCaption()
     {
-        return GetResourceManager().GetString("Message18", resourceCulture);
+        return GetResourceManager().GetString("WarningCaption", resourceCulture);
     }
 }
 
@@ -725,64 +725,64 @@ internal sealed class ResourceImages
         resourceCulture = culture;
     }
 
-    internal static Bitmap GetImage1()
+    internal static Bitmap GetAbout()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image1", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("About", resourceCulture);
     }
 
-    internal static Bitmap GetImage2()
+    internal static Bitmap GetStop()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image2", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Stop", resourceCulture);
     }
 
-    internal static Bitmap GetImage3()
+    internal static Bitmap GetError()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image3", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Error", resourceCulture);
     }
 
-    internal static Bitmap GetImage4()
+    internal static Bitmap GetConvert()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image4", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Convert", resourceCulture);
     }
 
-    internal static Bitmap GetImage5()
+    internal static Bitmap GetSettings()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image5", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Settings", resourceCulture);
     }
 
-    internal static Bitmap GetImage6()
+    internal static Bitmap GetMovie()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image6", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Movie", resourceCulture);
     }
 
-    internal static Bitmap GetImage7()
+    internal static Bitmap GetOk()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image7", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Ok", resourceCulture);
     }
 
-    internal static Bitmap GetImage8()
+    internal static Bitmap GetShowAll()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image8", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("ShowAll", resourceCulture);
     }
 
-    internal static Bitmap GetImage9()
+    internal static Bitmap GetSearch()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image9", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Search", resourceCulture);
     }
 
-    internal static Bitmap GetImage10()
+    internal static Bitmap GetSubtitle()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image10", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Subtitle", resourceCulture);
     }
 
-    internal static Bitmap GetImage11()
+    internal static Bitmap GetExpandAll()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image11", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("ExpandAll", resourceCulture);
     }
 
-    internal static Bitmap GetImage12()
+    internal static Bitmap GetPending()
     {
-        return (Bitmap)GetResourceManager().GetObject("Image12", resourceCulture);
+        return (Bitmap)GetResourceManager().GetObject("Pending", resourceCulture);
     }
 
     internal static Bitmap GetImage13()

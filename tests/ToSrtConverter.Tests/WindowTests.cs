@@ -136,7 +136,7 @@ public sealed class WindowTests : IDisposable
     public void ConvertWritesSubRipAndTheGridShowsItDone()
     {
         Start();
-        Click("stopButton");
+        Click("convertButton");
         Pump(() => !Get<BackgroundWorker>(form, "subtitleProcessor").IsBusy && Get<ToolStripButton>(form, "startButton").Enabled);
         Assert.Empty(messageBoxes);
         Assert.True(File.Exists(folder.Root + "/movies/Episode 2.srt"));
@@ -156,7 +156,7 @@ public sealed class WindowTests : IDisposable
             settings.Backup = true;
             settings.BackupPath = folder.Root + "/no-backup";
         });
-        Click("stopButton");
+        Click("convertButton");
         Pump(() => messageBoxes.Count > 0);
         Assert.Contains("backup folder does not exist", messageBoxes[0]);
         Assert.False(Get<BackgroundWorker>(form, "subtitleProcessor").IsBusy);
@@ -201,7 +201,7 @@ public sealed class WindowTests : IDisposable
     {
         Start();
         Click("startButton");
-        Click("stopSubtitlesButton");
+        Click("stopButton");
         Assert.True(Get<CancellationTokenSource>(form, "cancellationTokenSource").IsCancellationRequested);
         Pump(() => !Get<BackgroundWorker>(form, "folderSearcher").IsBusy && Get<ToolStripButton>(form, "startButton").Enabled);
         Assert.Empty(messageBoxes);

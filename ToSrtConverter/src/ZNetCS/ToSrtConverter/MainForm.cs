@@ -30,31 +30,31 @@ namespace ZNetCS.ToSrtConverter
 		private ToolStripButton settingsButton;
 		private ToolStripButton aboutButton;
 		private ToolStripSeparator toolbarSeparator1;
-		private ToolStripButton stopButton;
+		private ToolStripButton convertButton;
 		private ToolStripButton startButton;
 		private ToolStripSeparator toolbarSeparator3;
 		private StatusStrip statusBar;
 		private ToolStripStatusLabel statusLabel;
 		private ToolStripProgressBar statusProgressBar;
-		private ToolStripButton stopSubtitlesButton;
+		private ToolStripButton stopButton;
 		private ToolStripSeparator toolbarSeparator2;
 		private ToolStripButton toggleExpandStateButton;
 		private ToolStripButton toggleSplitStateButton;
 		private ToolStripStatusLabel statusLineLabel;
 		private ToolStripStatusLabel statusLogInformationLabel;
 		private ToolStripDropDownButton statusErrorsDropDownButton;
-		private DataGridViewTextBoxColumn FileName;
-		private DataGridViewImageColumn Available;
+		private DataGridViewTextBoxColumn FileNameColumn;
+		private DataGridViewImageColumn StateColumn;
 		private DataGridViewTextBoxColumn FpsColumn;
 		private DataGridViewTextBoxColumn TypeColumn;
-		private DataGridViewTextBoxColumn EncodingName;
+		private DataGridViewTextBoxColumn EncodingColumn;
 
 		/// <summary>
 		/// Flat list of what the virtual-mode grid shows, in display order. Movie and Subtitle rows
 		/// are mixed, and an expanded movie's subtitles follow it directly. Every grid handler
 		/// indexes this list by row index.
 		/// </summary>
-		private readonly IList<object> downloadRows = new List<object>();
+		private readonly IList<object> gridRows = new List<object>();
 		private readonly ISet<String> logMessages = new HashSet<String>();
 		private readonly ISet<Movie> movies = new HashSet<Movie>();
 		private readonly Processor processor = new Processor();
@@ -117,8 +117,8 @@ namespace ZNetCS.ToSrtConverter
 			this.toggleSplitStateButton = new ToolStripButton();
 			this.toolbarSeparator2 = new ToolStripSeparator();
 			this.startButton = new ToolStripButton();
+			this.convertButton = new ToolStripButton();
 			this.stopButton = new ToolStripButton();
-			this.stopSubtitlesButton = new ToolStripButton();
 			this.toolbarSeparator3 = new ToolStripSeparator();
 			this.aboutButton = new ToolStripButton();
 			this.statusBar = new StatusStrip();
@@ -128,11 +128,11 @@ namespace ZNetCS.ToSrtConverter
 			this.statusLogInformationLabel = new ToolStripStatusLabel();
 			this.statusErrorsDropDownButton = new ToolStripDropDownButton();
 			this.dataGridView = new ZNetCS.Utilities.Forms.DataGridView();
-			this.FileName = new DataGridViewTextBoxColumn();
-			this.Available = new DataGridViewImageColumn();
+			this.FileNameColumn = new DataGridViewTextBoxColumn();
+			this.StateColumn = new DataGridViewImageColumn();
 			this.FpsColumn = new DataGridViewTextBoxColumn();
 			this.TypeColumn = new DataGridViewTextBoxColumn();
-			this.EncodingName = new DataGridViewTextBoxColumn();
+			this.EncodingColumn = new DataGridViewTextBoxColumn();
 			this.toolStrip.SuspendLayout();
 			this.statusBar.SuspendLayout();
 			((ISupportInitialize)(this.dataGridView)).BeginInit();
@@ -165,8 +165,8 @@ namespace ZNetCS.ToSrtConverter
 						this.toggleSplitStateButton,
 						this.toolbarSeparator2,
 						this.startButton,
+						this.convertButton,
 						this.stopButton,
-						this.stopSubtitlesButton,
 						this.toolbarSeparator3,
 						this.aboutButton
 					});
@@ -177,7 +177,7 @@ namespace ZNetCS.ToSrtConverter
 			// settingsButton
 			resources.ApplyResources(this.settingsButton, "settingsButton");
 			this.settingsButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.settingsButton.Image = ResourceImages.GetImage5();
+			this.settingsButton.Image = ResourceImages.GetSettings();
 			this.settingsButton.Margin = new Padding(2, 1, 2, 2);
 			this.settingsButton.Name = "settingsButton";
 			this.settingsButton.Click += this.OnToolbarButtonClick;
@@ -191,7 +191,7 @@ namespace ZNetCS.ToSrtConverter
 			resources.ApplyResources(this.toggleExpandStateButton, "toggleExpandStateButton");
 			this.toggleExpandStateButton.CheckOnClick = true;
 			this.toggleExpandStateButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.toggleExpandStateButton.Image = ResourceImages.GetImage11();
+			this.toggleExpandStateButton.Image = ResourceImages.GetExpandAll();
 			this.toggleExpandStateButton.Margin = new Padding(2, 1, 2, 2);
 			this.toggleExpandStateButton.Name = "toggleExpandStateButton";
 			this.toggleExpandStateButton.Click += this.OnToolbarButtonClick;
@@ -200,7 +200,7 @@ namespace ZNetCS.ToSrtConverter
 			resources.ApplyResources(this.toggleSplitStateButton, "toggleSplitStateButton");
 			this.toggleSplitStateButton.CheckOnClick = true;
 			this.toggleSplitStateButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.toggleSplitStateButton.Image = ResourceImages.GetImage8();
+			this.toggleSplitStateButton.Image = ResourceImages.GetShowAll();
 			this.toggleSplitStateButton.Margin = new Padding(2, 1, 2, 2);
 			this.toggleSplitStateButton.Name = "toggleSplitStateButton";
 			this.toggleSplitStateButton.Click += this.OnToolbarButtonClick;
@@ -212,26 +212,26 @@ namespace ZNetCS.ToSrtConverter
 			// startButton
 			resources.ApplyResources(this.startButton, "startButton");
 			this.startButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.startButton.Image = ResourceImages.GetImage9();
+			this.startButton.Image = ResourceImages.GetSearch();
 			this.startButton.Margin = new Padding(2, 1, 2, 2);
 			this.startButton.Name = "startButton";
 			this.startButton.Click += this.OnToolbarButtonClick;
 
+			// convertButton
+			resources.ApplyResources(this.convertButton, "convertButton");
+			this.convertButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
+			this.convertButton.Image = ResourceImages.GetConvert();
+			this.convertButton.Margin = new Padding(2, 1, 2, 2);
+			this.convertButton.Name = "convertButton";
+			this.convertButton.Click += this.OnToolbarButtonClick;
+
 			// stopButton
 			resources.ApplyResources(this.stopButton, "stopButton");
 			this.stopButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.stopButton.Image = ResourceImages.GetImage4();
+			this.stopButton.Image = ResourceImages.GetStop();
 			this.stopButton.Margin = new Padding(2, 1, 2, 2);
 			this.stopButton.Name = "stopButton";
 			this.stopButton.Click += this.OnToolbarButtonClick;
-
-			// stopSubtitlesButton
-			resources.ApplyResources(this.stopSubtitlesButton, "stopSubtitlesButton");
-			this.stopSubtitlesButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.stopSubtitlesButton.Image = ResourceImages.GetImage2();
-			this.stopSubtitlesButton.Margin = new Padding(2, 1, 2, 2);
-			this.stopSubtitlesButton.Name = "stopSubtitlesButton";
-			this.stopSubtitlesButton.Click += this.OnToolbarButtonClick;
 
 			// toolbarSeparator3
 
@@ -242,7 +242,7 @@ namespace ZNetCS.ToSrtConverter
 
 			resources.ApplyResources(this.aboutButton, "aboutButton");
 			this.aboutButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.aboutButton.Image = ResourceImages.GetImage1();
+			this.aboutButton.Image = ResourceImages.GetAbout();
 			this.aboutButton.Margin = new Padding(2, 1, 2, 2);
 			this.aboutButton.Name = "aboutButton";
 			this.aboutButton.Click += this.OnToolbarButtonClick;
@@ -281,7 +281,7 @@ namespace ZNetCS.ToSrtConverter
 			resources.ApplyResources(this.statusLogInformationLabel, "statusLogInformationLabel");
 			this.statusLogInformationLabel.AutoToolTip = true;
 			this.statusLogInformationLabel.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.statusLogInformationLabel.Image = ResourceImages.GetImage7();
+			this.statusLogInformationLabel.Image = ResourceImages.GetOk();
 			this.statusLogInformationLabel.Margin = new Padding(0, 2, 0, 2);
 			this.statusLogInformationLabel.Name = "statusLogInformationLabel";
 
@@ -289,7 +289,7 @@ namespace ZNetCS.ToSrtConverter
 
 			resources.ApplyResources(this.statusErrorsDropDownButton, "statusErrorsDropDownButton");
 			this.statusErrorsDropDownButton.DisplayStyle = ToolStripItemDisplayStyle.Image;
-			this.statusErrorsDropDownButton.Image = ResourceImages.GetImage3();
+			this.statusErrorsDropDownButton.Image = ResourceImages.GetError();
 			this.statusErrorsDropDownButton.Margin = new Padding(0, 2, 0, 2);
 			this.statusErrorsDropDownButton.Name = "statusErrorsDropDownButton";
 
@@ -308,11 +308,11 @@ namespace ZNetCS.ToSrtConverter
 				.AddRange(
 					new DataGridViewColumn[]
 					{
-						this.FileName,
-						this.Available,
+						this.FileNameColumn,
+						this.StateColumn,
 						this.FpsColumn,
 						this.TypeColumn,
-						this.EncodingName
+						this.EncodingColumn
 					});
 			this.dataGridView.MultiSelect = false;
 			this.dataGridView.Name = "dataGridView";
@@ -323,18 +323,18 @@ namespace ZNetCS.ToSrtConverter
 			this.dataGridView.VirtualMode = true;
 			this.dataGridView.CellFormatting += delegate(Object e, DataGridViewCellFormattingEventArgs args)
 			{
-				if (args.RowIndex < 0 || args.ColumnIndex != FileName.Index)
+				if (args.RowIndex < 0 || args.ColumnIndex != FileNameColumn.Index)
 				{
 					return;
 				}
 
-				if (this.downloadRows.Count <= 0 ||
-					args.RowIndex > this.downloadRows.Count - 1)
+				if (this.gridRows.Count <= 0 ||
+					args.RowIndex > this.gridRows.Count - 1)
 				{
 					return;
 				}
 
-				Object row = this.downloadRows[args.RowIndex];
+				Object row = this.gridRows[args.RowIndex];
 
 				Int32 pad = 0x18;
 				Int32 padValue = row is Movie ? 15 + pad : 30 + pad;
@@ -343,18 +343,18 @@ namespace ZNetCS.ToSrtConverter
 			};
 			this.dataGridView.CellMouseClick += delegate(Object e, DataGridViewCellMouseEventArgs args)
 			{
-				if (args.RowIndex < 0 || args.ColumnIndex != FileName.Index)
+				if (args.RowIndex < 0 || args.ColumnIndex != FileNameColumn.Index)
 				{
 					return;
 				}
 
-				if (this.downloadRows.Count <= 0 ||
-					args.RowIndex > this.downloadRows.Count - 1)
+				if (this.gridRows.Count <= 0 ||
+					args.RowIndex > this.gridRows.Count - 1)
 				{
 					return;
 				}
 
-				Object row = this.downloadRows[args.RowIndex];
+				Object row = this.gridRows[args.RowIndex];
 
 				if (!(row is Movie))
 				{
@@ -378,17 +378,17 @@ namespace ZNetCS.ToSrtConverter
 			this.dataGridView.CellPainting += this.OnDataGridViewCellPaint;
 			this.dataGridView.CellToolTipTextNeeded += delegate(Object e, DataGridViewCellToolTipTextNeededEventArgs args)
 			{
-				if (args.RowIndex < 0 || this.downloadRows.Count <= 0 ||
-					args.RowIndex > this.downloadRows.Count - 1 || args.ColumnIndex != 0)
+				if (args.RowIndex < 0 || this.gridRows.Count <= 0 ||
+					args.RowIndex > this.gridRows.Count - 1 || args.ColumnIndex != 0)
 				{
 					return;
 				}
 
-				Object row = this.downloadRows[args.RowIndex];
+				Object row = this.gridRows[args.RowIndex];
 
 				if (row is Movie)
 				{
-					Movie movie = (Movie)this.downloadRows[args.RowIndex];
+					Movie movie = (Movie)this.gridRows[args.RowIndex];
 
 					switch (args.ColumnIndex)
 					{
@@ -399,7 +399,7 @@ namespace ZNetCS.ToSrtConverter
 				}
 				else if (row is Subtitle)
 				{
-					Subtitle subtitle = (Subtitle)this.downloadRows[args.RowIndex];
+					Subtitle subtitle = (Subtitle)this.gridRows[args.RowIndex];
 
 					switch (args.ColumnIndex)
 					{
@@ -411,17 +411,17 @@ namespace ZNetCS.ToSrtConverter
 			};
 			this.dataGridView.CellValueNeeded += delegate(Object e, DataGridViewCellValueEventArgs args)
 			{
-				if (args.RowIndex < 0 || this.downloadRows.Count <= 0 ||
-					args.RowIndex > this.downloadRows.Count - 1)
+				if (args.RowIndex < 0 || this.gridRows.Count <= 0 ||
+					args.RowIndex > this.gridRows.Count - 1)
 				{
 					return;
 				}
 
-				Object row = this.downloadRows[args.RowIndex];
+				Object row = this.gridRows[args.RowIndex];
 
 				if (row is Movie)
 				{
-					Movie movie = (Movie)this.downloadRows[args.RowIndex];
+					Movie movie = (Movie)this.gridRows[args.RowIndex];
 
 					switch (args.ColumnIndex)
 					{
@@ -431,15 +431,15 @@ namespace ZNetCS.ToSrtConverter
 						case 1:
 							if (movie.Subtitles.Any(s => s.FpsFailed || s.Type == SubtitleType.Unknown))
 							{
-								args.Value = ResourceImages.GetImage3();
+								args.Value = ResourceImages.GetError();
 							}
 							else if (movie.Subtitles.All(s => s.Type == SubtitleType.SubRip || (s.Duplicate && this.settings.DoNotProcess)))
 							{
-								args.Value = ResourceImages.GetImage7();
+								args.Value = ResourceImages.GetOk();
 							}
 							else
 							{
-								args.Value = ResourceImages.GetImage12();
+								args.Value = ResourceImages.GetPending();
 							}
 
 							break;
@@ -447,7 +447,7 @@ namespace ZNetCS.ToSrtConverter
 				}
 				else if (row is Subtitle)
 				{
-					Subtitle subtitle = (Subtitle)this.downloadRows[args.RowIndex];
+					Subtitle subtitle = (Subtitle)this.gridRows[args.RowIndex];
 
 					switch (args.ColumnIndex)
 					{
@@ -457,15 +457,15 @@ namespace ZNetCS.ToSrtConverter
 						case 1:
 							if (subtitle.FpsFailed || subtitle.Type == SubtitleType.Unknown)
 							{
-								args.Value = ResourceImages.GetImage3();
+								args.Value = ResourceImages.GetError();
 							}
 							else if (subtitle.Type == SubtitleType.SubRip)
 							{
-								args.Value = ResourceImages.GetImage7();
+								args.Value = ResourceImages.GetOk();
 							}
 							else
 							{
-								args.Value = ResourceImages.GetImage12();
+								args.Value = ResourceImages.GetPending();
 							}
 
 							break;
@@ -485,21 +485,21 @@ namespace ZNetCS.ToSrtConverter
 
 			// FileNameColumn
 
-			this.FileName.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-			resources.ApplyResources(this.FileName, "FileName");
-			this.FileName.Name = "FileName";
-			this.FileName.ReadOnly = true;
-			this.FileName.Resizable = DataGridViewTriState.True;
-			this.FileName.SortMode = DataGridViewColumnSortMode.Programmatic;
+			this.FileNameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+			resources.ApplyResources(this.FileNameColumn, "FileNameColumn");
+			this.FileNameColumn.Name = "FileNameColumn";
+			this.FileNameColumn.ReadOnly = true;
+			this.FileNameColumn.Resizable = DataGridViewTriState.True;
+			this.FileNameColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
 
-			// Available
+			// StateColumn
 
-			this.Available.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
-			resources.ApplyResources(this.Available, "Available");
-			this.Available.Name = "Available";
-			this.Available.ReadOnly = true;
-			this.Available.Resizable = DataGridViewTriState.True;
-			this.Available.SortMode = DataGridViewColumnSortMode.Automatic;
+			this.StateColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
+			resources.ApplyResources(this.StateColumn, "StateColumn");
+			this.StateColumn.Name = "StateColumn";
+			this.StateColumn.ReadOnly = true;
+			this.StateColumn.Resizable = DataGridViewTriState.True;
+			this.StateColumn.SortMode = DataGridViewColumnSortMode.Automatic;
 
 			// FpsColumn
 
@@ -519,11 +519,11 @@ namespace ZNetCS.ToSrtConverter
 
 			// EncodingColumn
 
-			this.EncodingName.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
-			resources.ApplyResources(this.EncodingName, "EncodingName");
-			this.EncodingName.Name = "EncodingName";
-			this.EncodingName.ReadOnly = true;
-			this.EncodingName.SortMode = DataGridViewColumnSortMode.NotSortable;
+			this.EncodingColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.DisplayedCells;
+			resources.ApplyResources(this.EncodingColumn, "EncodingColumn");
+			this.EncodingColumn.Name = "EncodingColumn";
+			this.EncodingColumn.ReadOnly = true;
+			this.EncodingColumn.SortMode = DataGridViewColumnSortMode.NotSortable;
 
 			// MainForm
 
@@ -584,7 +584,7 @@ namespace ZNetCS.ToSrtConverter
 			// be disposed even if we return early.
 			using (new WaitCursorHelper(this))
 			{
-				this.statusLabel.Text = ResourceStrings.GetMessage1();
+				this.statusLabel.Text = ResourceStrings.GetStopping();
 				this.StopProcessors();
 
 				// Do not close the form until Tasks stop else crashes
@@ -692,7 +692,7 @@ namespace ZNetCS.ToSrtConverter
 				MessageBox.Show(
 					this,
 					exception.Message,
-					ResourceStrings.GetMessage18(),
+					ResourceStrings.GetWarningCaption(),
 					MessageBoxButtons.OK,
 					MessageBoxIcon.Warning);
 			}
@@ -706,7 +706,7 @@ namespace ZNetCS.ToSrtConverter
 
 		#region Private Methods
 
-		private void ClearSelection()
+		private void RefreshGrid()
 		{
 			try
 			{
@@ -721,15 +721,15 @@ namespace ZNetCS.ToSrtConverter
 
 				Int32 originalScrolledIndex = this.dataGridView.FirstDisplayedScrollingRowIndex;
 
-				Int32 count = this.downloadRows.Count;
+				Int32 count = this.gridRows.Count;
 				// Dropping RowCount to zero before setting it back makes the virtual grid throw
-				// away its rows and query every cell again after downloadRows has changed.
+				// away its rows and query every cell again after gridRows has changed.
 				this.dataGridView.RowCount = 0;
 				this.dataGridView.RowCount = count;
 
 				this.dataGridView.AutoResizeColumn(this.FpsColumn.Index, DataGridViewAutoSizeColumnMode.DisplayedCells);
 				this.dataGridView.AutoResizeColumn(this.TypeColumn.Index, DataGridViewAutoSizeColumnMode.DisplayedCells);
-				this.dataGridView.AutoResizeColumn(this.EncodingName.Index, DataGridViewAutoSizeColumnMode.DisplayedCells);
+				this.dataGridView.AutoResizeColumn(this.EncodingColumn.Index, DataGridViewAutoSizeColumnMode.DisplayedCells);
 
 				// The selection and scroll position from before the reset are restored when they
 				// are still inside the new row count.
@@ -766,9 +766,9 @@ namespace ZNetCS.ToSrtConverter
 				return;
 			}
 
-			// Materialised before the loop because the loop changes downloadRows.
+			// Materialised before the loop because the loop changes gridRows.
 			IList<Movie> expandedMovies =
-				this.downloadRows
+				this.gridRows
 					.OfType<Movie>()
 					.ToList()
 					.Where(m => m.Expanded)
@@ -785,7 +785,7 @@ namespace ZNetCS.ToSrtConverter
 		{
 			foreach (Subtitle subtitle in movie.Subtitles)
 			{
-				this.downloadRows.Remove(subtitle);
+				this.gridRows.Remove(subtitle);
 			}
 		}
 
@@ -800,9 +800,9 @@ namespace ZNetCS.ToSrtConverter
 			try
 			{
 				this.startButton.Enabled = state;
-				this.stopButton.Enabled = state;
+				this.convertButton.Enabled = state;
 
-				this.stopSubtitlesButton.Enabled = !state;
+				this.stopButton.Enabled = !state;
 
 				this.settingsButton.Enabled = state;
 				this.statusProgressBar.Visible = !state;
@@ -870,7 +870,7 @@ namespace ZNetCS.ToSrtConverter
 			}
 
 			IList<Movie> collapsedMovies =
-				this.downloadRows
+				this.gridRows
 					.OfType<Movie>()
 					.ToList()
 					.Where(m => !m.Expanded)
@@ -885,7 +885,7 @@ namespace ZNetCS.ToSrtConverter
 
 		private void AddRowsWithParent(Movie movie)
 		{
-			SortOrder order = this.FileName.HeaderCell.SortGlyphDirection;
+			SortOrder order = this.FileNameColumn.HeaderCell.SortGlyphDirection;
 
 			IEnumerable<Subtitle> subtitles;
 
@@ -902,14 +902,14 @@ namespace ZNetCS.ToSrtConverter
 					break;
 			}
 
-			// The movie must already be in downloadRows. Its subtitles are inserted directly after
-			// it, in the same order as the FileName column.
-			Int32 position = this.downloadRows.IndexOf(movie);
+			// The movie must already be in gridRows. Its subtitles are inserted directly after
+			// it, in the same order as the file name column.
+			Int32 position = this.gridRows.IndexOf(movie);
 			foreach (Subtitle subtitle in subtitles)
 			{
 				position++;
 
-				this.downloadRows.Insert(position, subtitle);
+				this.gridRows.Insert(position, subtitle);
 			}
 		}
 
@@ -926,17 +926,17 @@ namespace ZNetCS.ToSrtConverter
 				this.RemoveRowsWithParent(movie);
 			}
 
-			this.ClearSelection();
+			this.RefreshGrid();
 
 			// The toolbar toggle shows as checked only when every listed movie is expanded.
-			this.toggleExpandStateButton.Checked = this.downloadRows.OfType<Movie>().All(m => m.Expanded);
+			this.toggleExpandStateButton.Checked = this.gridRows.OfType<Movie>().All(m => m.Expanded);
 		}
 
 		private void SortFileColumn()
 		{
-			SortOrder order = this.FileName.HeaderCell.SortGlyphDirection;
+			SortOrder order = this.FileNameColumn.HeaderCell.SortGlyphDirection;
 
-			this.downloadRows.Clear();
+			this.gridRows.Clear();
 
 			if (this.movies == null)
 			{
@@ -944,7 +944,7 @@ namespace ZNetCS.ToSrtConverter
 			}
 
 			// First add the rows to the dataset
-			IList<Movie> forFindingParentsOnly =
+			IList<Movie> listedMovies =
 				this.movies.Where(
 					m => this.toggleSplitStateButton.Checked
 						|| (!this.settings.DoNotProcess && m.Subtitles.Any(s => s.Type != SubtitleType.SubRip))
@@ -954,20 +954,20 @@ namespace ZNetCS.ToSrtConverter
 			switch (order)
 			{
 				case SortOrder.Ascending:
-					this.downloadRows.AddRange(forFindingParentsOnly.OrderBy(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>()));
+					this.gridRows.AddRange(listedMovies.OrderBy(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>()));
 					break;
 				case SortOrder.Descending:
-					this.downloadRows.AddRange(forFindingParentsOnly.OrderByDescending(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>()));
+					this.gridRows.AddRange(listedMovies.OrderByDescending(item => item.File.MakeNaturalSortEnumerable(), new EnumerableComparer<object>()));
 					break;
 				default:
-					this.downloadRows.AddRange(forFindingParentsOnly);
+					this.gridRows.AddRange(listedMovies);
 					break;
 			}
 
 			// Change existing state now
 			if (this.toggleExpandStateButton.Checked)
 			{
-				foreach (Movie movie in forFindingParentsOnly)
+				foreach (Movie movie in listedMovies)
 				{
 					this.AddRowsWithParent(movie);
 					movie.Expanded = true;
@@ -977,13 +977,13 @@ namespace ZNetCS.ToSrtConverter
 			{
 				// Expanded lives on the Movie, so rebuilding the rows keeps each movie's expanded
 				// state.
-				foreach (Movie movie in forFindingParentsOnly.Where(m => m.Expanded))
+				foreach (Movie movie in listedMovies.Where(m => m.Expanded))
 				{
 					this.AddRowsWithParent(movie);
 				}
 
 				this.toggleExpandStateButton.Checked =
-					forFindingParentsOnly.All(m => m.Expanded);
+					listedMovies.All(m => m.Expanded);
 			}
 		}
 
@@ -1023,7 +1023,7 @@ namespace ZNetCS.ToSrtConverter
 			}
 			catch (Exception exception)
 			{
-				MessageBox.Show(exception.Message, ResourceStrings.GetMessage3(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(exception.Message, ResourceStrings.GetErrorCaption(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 
@@ -1051,7 +1051,7 @@ namespace ZNetCS.ToSrtConverter
 				// as a directory.
 				if (this.settings.BackupPath == null || !this.settings.BackupPath.IsDirectory)
 				{
-					MessageBox.Show(this, ResourceStrings.GetMessage15(), ResourceStrings.GetMessage18(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, ResourceStrings.GetBackupFolderMissing(), ResourceStrings.GetWarningCaption(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 			}
@@ -1060,7 +1060,7 @@ namespace ZNetCS.ToSrtConverter
 			{
 				if (this.settings.DestinationPath == null || !this.settings.DestinationPath.IsDirectory)
 				{
-					MessageBox.Show(this, ResourceStrings.GetMessage16(), ResourceStrings.GetMessage18(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, ResourceStrings.GetDestinationFolderMissing(), ResourceStrings.GetWarningCaption(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 			}
@@ -1126,14 +1126,12 @@ namespace ZNetCS.ToSrtConverter
 			}
 			else if (sender == this.subtitleProcessor)
 			{
-				// This is the same set the UI thread clears and refills when a folder search
+				// movies is the same set the UI thread clears and refills when a folder search
 				// completes. The buttons are disabled while either worker runs.
-				ISet<Movie> temp = this.movies;
-
 				// Only movies with at least one non-SubRip subtitle go to the processor.
 				// Exceptions are not caught here; they reach the completed handler as e.Error.
 				this.processor.ProcessMovies(
-					temp.Where(m => m.Subtitles.Any(s => s.Type != SubtitleType.SubRip)),
+					this.movies.Where(m => m.Subtitles.Any(s => s.Type != SubtitleType.SubRip)),
 					this.cancellationTokenSource.Token);
 			}
 		}
@@ -1165,58 +1163,58 @@ namespace ZNetCS.ToSrtConverter
 			{
 				if (e.Error != null)
 				{
-					MessageBox.Show(this, e.Error.Message, ResourceStrings.GetMessage3(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, e.Error.Message, ResourceStrings.GetErrorCaption(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 				else
 				{
-					this.logger.LogVerbose(ResourceStrings.GetMessage10());
+					this.logger.LogVerbose(ResourceStrings.GetFolderSearchCompleted());
 
 					// Result is null when the search was cancelled.
 					if (e.Result != null)
 					{
 						ISet<Movie> movies = (ISet<Movie>)e.Result;
-						this.statusLineLabel.Text = String.Format(ResourceStrings.GetMessage6(), movies.Count, movies.Sum(item => item.Subtitles.Count));
+						this.statusLineLabel.Text = String.Format(ResourceStrings.GetMovieAndSubtitleCounts(), movies.Count, movies.Sum(item => item.Subtitles.Count));
 
 						// The first listing is sorted ascending. The header click handler only
 						// switches between Ascending and Descending and does nothing from None.
-						if (this.FileName.HeaderCell.SortGlyphDirection == SortOrder.None)
+						if (this.FileNameColumn.HeaderCell.SortGlyphDirection == SortOrder.None)
 						{
-							this.FileName.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
+							this.FileNameColumn.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
 						}
 
-						this.logger.LogVerbose(ResourceStrings.GetMessage7());
+						this.logger.LogVerbose(ResourceStrings.GetReplacingMovies());
 
 						// Remove the previous entries and update to the new listing
 						this.movies.Clear();
 
 						this.movies.UnionWith(movies);
 
-						this.logger.LogVerbose(ResourceStrings.GetMessage9());
+						this.logger.LogVerbose(ResourceStrings.GetMoviesListed());
 
 						// Sort (must be after setting movies)
 						this.SortFileColumn();
 
-						this.logger.LogVerbose(ResourceStrings.GetMessage8());
+						this.logger.LogVerbose(ResourceStrings.GetMoviesSorted());
 
-						// Clear any selected subtitles
-						this.ClearSelection();
+						// Show the new rows
+						this.RefreshGrid();
 
-						this.logger.LogVerbose(ResourceStrings.GetMessage12());
+						this.logger.LogVerbose(ResourceStrings.GetGridRefreshed());
 					}
 				}
 
-				this.logger.LogVerbose(ResourceStrings.GetMessage14());
+				this.logger.LogVerbose(ResourceStrings.GetShowingStatusBar());
 
 				// Always show the controls
 				this.ShowStatusErrorsMenu(true);
 
-				this.logger.LogVerbose(ResourceStrings.GetMessage13());
+				this.logger.LogVerbose(ResourceStrings.GetStatusBarShown());
 
 				if (this.logMessages.Count > 0)
 				{
 					MessageBox.Show(
 						this,
-						ResourceStrings.GetMessage2(),
+						ResourceStrings.GetErrorsHappened(),
 						this.Text,
 						MessageBoxButtons.OK,
 						MessageBoxIcon.Warning);
@@ -1226,24 +1224,24 @@ namespace ZNetCS.ToSrtConverter
 			{
 				if (e.Error != null)
 				{
-					MessageBox.Show(this, e.Error.Message, ResourceStrings.GetMessage3(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, e.Error.Message, ResourceStrings.GetErrorCaption(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 
 				// The grid is refreshed so the status images show the results of processing.
-				this.ClearSelection();
+				this.RefreshGrid();
 
 				this.ShowStatusErrorsMenu(true);
 
 				if (this.logMessages.Count > 0)
 				{
-					MessageBox.Show(this, ResourceStrings.GetMessage2(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(this, ResourceStrings.GetErrorsHappened(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 			}
 		}
 
 		#endregion
 
-		#region IProcessor Event Handlers
+		#region Processor Event Handlers
 
 		private void OnProcessorError(Object sender, EventArgs<String> eventArgs)
 		{
@@ -1290,15 +1288,13 @@ namespace ZNetCS.ToSrtConverter
 		{
 			// Check to see which button was clicked and perform
 			// the appropriate task
-			if (sender == this.stopButton)
+			if (sender == this.convertButton)
 			{
-				// stopButton starts subtitle processing, and stopSubtitlesButton cancels the
-				// running worker.
 				this.ProcessSubtitles();
 			}
-			else if (sender == this.stopSubtitlesButton)
+			else if (sender == this.stopButton)
 			{
-				this.statusLabel.Text = ResourceStrings.GetMessage1();
+				this.statusLabel.Text = ResourceStrings.GetStopping();
 				this.StopProcessors();
 			}
 			else if (sender == this.settingsButton)
@@ -1349,7 +1345,7 @@ namespace ZNetCS.ToSrtConverter
 							this.CollapseAll();
 						}
 
-						this.ClearSelection();
+						this.RefreshGrid();
 					}
 
 					this.controlsChangedInternally = false;
@@ -1358,7 +1354,7 @@ namespace ZNetCS.ToSrtConverter
 			else if (sender == this.toggleSplitStateButton)
 			{
 				this.SortFileColumn();
-				this.ClearSelection();
+				this.RefreshGrid();
 			}
 		}
 
@@ -1369,19 +1365,19 @@ namespace ZNetCS.ToSrtConverter
 		private void OnDataGridViewCellMouseDoubleClick(Object sender, DataGridViewCellMouseEventArgs e)
 		{
 			// Only act on the file name column
-			if (e.RowIndex < 0 || e.ColumnIndex != this.FileName.Index)
+			if (e.RowIndex < 0 || e.ColumnIndex != this.FileNameColumn.Index)
 			{
 				return;
 			}
 
 			// Make sure the data we want to work with is valid
-			if (this.downloadRows.Count <= 0 ||
-				e.RowIndex > this.downloadRows.Count - 1)
+			if (this.gridRows.Count <= 0 ||
+				e.RowIndex > this.gridRows.Count - 1)
 			{
 				return;
 			}
 
-			Object row = this.downloadRows[e.RowIndex];
+			Object row = this.gridRows[e.RowIndex];
 
 			if (!(row is Movie))
 			{
@@ -1396,14 +1392,14 @@ namespace ZNetCS.ToSrtConverter
 		private void OnDataGridViewCellPaint(Object sender, DataGridViewCellPaintingEventArgs e)
 		{
 			// Only act when the column is the expander
-			if (e.RowIndex < 0 || e.ColumnIndex != this.FileName.Index)
+			if (e.RowIndex < 0 || e.ColumnIndex != this.FileNameColumn.Index)
 			{
 				return;
 			}
 
 			// Make sure the data we want to work with is valid
-			if (this.downloadRows.Count <= 0 ||
-				e.RowIndex > this.downloadRows.Count - 1)
+			if (this.gridRows.Count <= 0 ||
+				e.RowIndex > this.gridRows.Count - 1)
 			{
 				return;
 			}
@@ -1411,20 +1407,20 @@ namespace ZNetCS.ToSrtConverter
 			// Handle the default drawing before we start
 			e.Paint(e.CellBounds, e.PaintParts);
 
-			Object row = this.downloadRows[e.RowIndex];
+			Object row = this.gridRows[e.RowIndex];
 
 			Bitmap image = null;
 
 			if (row is Movie)
 			{
-				Movie movie = (Movie)this.downloadRows[e.RowIndex];
+				Movie movie = (Movie)this.gridRows[e.RowIndex];
 
 				// This must match the hit-test rectangle in the CellMouseClick handler, which uses
 				// cell-relative coordinates. For example, a cell height of 22 gives a top of (21 /
 				// 2) - 4 = 6, so the 10x10 box spans 6 to 16.
 				Rectangle expanderRectangle = new Rectangle(e.CellBounds.X + 5, e.CellBounds.Y + ((e.CellBounds.Height - 1) / 2) - 4, 10, 10);
 
-				image = ResourceImages.GetImage6();
+				image = ResourceImages.GetMovie();
 
 				// The expander button
 				if (movie.Expanded)
@@ -1468,7 +1464,7 @@ namespace ZNetCS.ToSrtConverter
 			}
 			else if (row is Subtitle)
 			{
-				image = ResourceImages.GetImage10();
+				image = ResourceImages.GetSubtitle();
 			}
 
 			if (image != null)
@@ -1494,24 +1490,24 @@ namespace ZNetCS.ToSrtConverter
 
 		private void OnDataGridViewColumnHeaderMouseClick(Object sender, DataGridViewCellMouseEventArgs e)
 		{
-			if (e.ColumnIndex != this.FileName.Index)
+			if (e.ColumnIndex != this.FileNameColumn.Index)
 			{
 				return;
 			}
 
-			SortOrder currentSortOrder = this.FileName.HeaderCell.SortGlyphDirection;
+			SortOrder currentSortOrder = this.FileNameColumn.HeaderCell.SortGlyphDirection;
 
 			switch (currentSortOrder)
 			{
 				case SortOrder.Ascending:
-					this.FileName.HeaderCell.SortGlyphDirection = SortOrder.Descending;
+					this.FileNameColumn.HeaderCell.SortGlyphDirection = SortOrder.Descending;
 					this.SortFileColumn();
-					this.ClearSelection();
+					this.RefreshGrid();
 					break;
 				case SortOrder.Descending:
-					this.FileName.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
+					this.FileNameColumn.HeaderCell.SortGlyphDirection = SortOrder.Ascending;
 					this.SortFileColumn();
-					this.ClearSelection();
+					this.RefreshGrid();
 					break;
 			}
 		}

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 internal interface ITextStyleFormatter
 {
-	string OpenTag { get; }
+	string Text { get; }
 
 	/// <summary>
 	/// Builds tags from how often each style is currently open.

@@ -18,10 +18,10 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
 
     public MarkupBuilder(string text)
     {
-        OpenTag = text;
+        Text = text;
     }
 
-    public string OpenTag { get; private set; }
+    public string Text { get; private set; }
 
     public void AddEntry(StyleComparer item)
     {
@@ -38,22 +38,22 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
     /// Simple styles are wrapped first and font attributes second, so any font tag ends up
     /// outermost around the text.
     /// </summary>
-    public string FormatTags(IDictionary<TextStyle, int> closeMap, bool addText)
+    public string FormatTags(IDictionary<TextStyle, int> closeMap, bool closing)
     {
-        var sb = new StringBuilder(OpenTag);
+        var sb = new StringBuilder(Text);
 
-        AppendCloseBodyTags(sb, closeMap);
-        AppendCloseNonBodyTags(sb, closeMap);
+        AppendStyleTags(sb, closeMap);
+        AppendFontTags(sb, closeMap);
 
-        if (addText)
+        if (closing)
         {
             // Emits every close counted in closeMap, including counts left by earlier lines, in
             // ascending style order.
-            foreach (var key in closeMap.Keys.OrderBy(lx => lx))
+            foreach (var key in closeMap.Keys.OrderBy(style => style))
             {
                 for (var i = 0; i < closeMap[key]; i++)
                 {
-                    sb.Append(CloseTag(key));
+                    sb.Append(GetCloseTag(key));
                 }
             }
         }
@@ -66,24 +66,23 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
         return FormatTags(new Dictionary<TextStyle, int>(), true);
     }
 
-    private void AppendCloseBodyTags(StringBuilder sb, IDictionary<TextStyle, int> closeMap)
+    private void AppendStyleTags(StringBuilder sb, IDictionary<TextStyle, int> closeMap)
     {
-        var entriesToCheck = _entries
-            .Where(lx => Contains(lx.Style) && lx.IsStyleSet)
-            .OrderBy(lx => lx.Style)
+        var entriesToOpen = _entries
+            .Where(entry => IsSimpleStyle(entry.Style) && entry.IsStyleSet)
+            .OrderBy(entry => entry.Style)
             .ToList();
 
         var entriesToClose = _entries
-            .Where(lx => Contains(lx.Style) && lx.IsStyleSet == false)
-            .OrderBy(lx => lx.Style)
+            .Where(entry => IsSimpleStyle(entry.Style) && entry.IsStyleSet == false)
+            .OrderBy(entry => entry.Style)
             .ToList();
 
         // A style that is both set and unset on this line is treated as carrying on, so its close
         // is dropped from the list.
-        foreach (var entry in entriesToCheck.ToList())
+        foreach (var entry in entriesToOpen.ToList())
         {
-            var entry1 = entry;
-            var item = entriesToClose.SingleOrDefault(lx => lx.Style == entry1.Style);
+            var item = entriesToClose.SingleOrDefault(other => other.Style == entry.Style);
             if (item != null)
                 entriesToClose.Remove(item);
         }
@@ -93,12 +92,12 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
         foreach (var item in entriesToClose)
         {
             sb.Insert(0, GetOpenTag(item.Style));
-            sb.Append(CloseTag(item.Style));
+            sb.Append(GetCloseTag(item.Style));
         }
 
         // These tags are opened without a close; the count in closeMap lets a later line close
         // them.
-        foreach (var item in entriesToCheck)
+        foreach (var item in entriesToOpen)
         {
             sb.Insert(0, GetOpenTag(item.Style));
             if (closeMap.ContainsKey(item.Style))
@@ -112,75 +111,74 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
         }
     }
 
-    private void AppendCloseNonBodyTags(StringBuilder sb, IDictionary<TextStyle, int> closeMap)
+    private void AppendFontTags(StringBuilder sb, IDictionary<TextStyle, int> closeMap)
     {
-        var headerEntriesToCheck = _entries
-            .Where(lx => Contains(lx.Style) == false && lx.IsStyleSet)
-            .OrderBy(lx => lx.Style)
+        var fontEntriesToOpen = _entries
+            .Where(entry => IsSimpleStyle(entry.Style) == false && entry.IsStyleSet)
+            .OrderBy(entry => entry.Style)
             .ToList();
 
-        var headerEntriesToClose = _entries
-            .Where(lx => Contains(lx.Style) == false && lx.IsStyleSet == false)
-            .OrderBy(lx => lx.Style)
+        var fontEntriesToClose = _entries
+            .Where(entry => IsSimpleStyle(entry.Style) == false && entry.IsStyleSet == false)
+            .OrderBy(entry => entry.Style)
             .ToList();
 
         // All font attributes that end on this line share one font tag that is closed at once.
-        if (headerEntriesToClose.Count > 0)
+        if (fontEntriesToClose.Count > 0)
         {
-            sb.Insert(0, BuildFontTag(headerEntriesToClose));
-            sb.Append(CloseTag(TextStyle.Font));
+            sb.Insert(0, BuildFontTag(fontEntriesToClose));
+            sb.Append(GetCloseTag(TextStyle.Font));
         }
 
-        if (headerEntriesToCheck.Count == 0) return;
+        if (fontEntriesToOpen.Count == 0) return;
 
-        sb.Insert(0, BuildFontTag(headerEntriesToCheck));
-        // The byte maximum cast to TextStyle is used as the closeMap key for a font tag that stays
-        // open.
-        if (closeMap.ContainsKey((TextStyle)Byte.MaxValue))
+        sb.Insert(0, BuildFontTag(fontEntriesToOpen));
+        // Font is the closeMap key for a font tag that stays open.
+        if (closeMap.ContainsKey(TextStyle.Font))
         {
-            closeMap[((TextStyle) Byte.MaxValue)]++;
+            closeMap[TextStyle.Font]++;
         }
         else
         {
-            closeMap.Add(((TextStyle) Byte.MaxValue), 1);
+            closeMap.Add(TextStyle.Font, 1);
         }
     }
 
-    private string BuildFontTag(IList<IStyledSpan> headers)
+    private string BuildFontTag(IList<IStyledSpan> fontEntries)
     {
-        if (headers.Count <= 0)
+        if (fontEntries.Count <= 0)
             return string.Empty;
 
         var builder = new StringBuilder("<font");
 
-        foreach (var header in headers)
+        foreach (var fontEntry in fontEntries)
         {
-            switch (header.Style)
+            switch (fontEntry.Style)
             {
                 case TextStyle.FontColor:
                 {
-                    var color = header.Value.ToString();
+                    var color = fontEntry.Value.ToString();
                     var hex = color.StartsWith("&H") ? color.Substring(2) : color;
                     string res;
                     // A six-character value, with or without the "&H" prefix, has its three
                     // character pairs reversed, so "AABBCC" becomes "ccbbaa".
                     if (hex.Length == 6)
                     {
-                        var hexArray = hex.Select(lx => lx.ToString(CultureInfo.InvariantCulture)).ToList();
+                        var hexArray = hex.Select(digit => digit.ToString(CultureInfo.InvariantCulture)).ToList();
                         res = string.Format("{0}{1}{2}{3}{4}{5}", hexArray.ElementAt(4), hexArray.ElementAt(5), hexArray.ElementAt(2), hexArray.ElementAt(3), hexArray.ElementAt(0), hexArray.ElementAt(1));
                     }
                     else
                     {
                         res = hex;
                     }
-                    builder.Append(color.StartsWith("&H") ? string.Format(" color=#{0}", res.ToLower()) : string.Format(" color=#{0}", res.ToLower()));
+                    builder.Append(string.Format(" color=#{0}", res.ToLower()));
                 }
                     break;
                 case TextStyle.FontSize:
-                    builder.Append(string.Format(" size=\"{0}\"", header.Value));
+                    builder.Append(string.Format(" size=\"{0}\"", fontEntry.Value));
                     break;
                 case TextStyle.FontFace:
-                    builder.Append(string.Format(" face=\"{0}\"", header.Value));
+                    builder.Append(string.Format(" face=\"{0}\"", fontEntry.Value));
                     break;
             }
         }
@@ -188,7 +186,7 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
         return builder.ToString();
     }
 
-    private string CloseTag(TextStyle key)
+    private string GetCloseTag(TextStyle key)
     {
         switch (key)
         {
@@ -204,7 +202,7 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
                 return "</font>";
         }
         // Any style without a markup tag throws here.
-        throw new ArgumentOutOfRangeException(Resources.StrtSettingsParser_CloseTag_key);
+        throw new ArgumentOutOfRangeException(Resources.MarkupBuilder_NoTag);
     }
 
     private string GetOpenTag(TextStyle key)
@@ -221,14 +219,14 @@ internal sealed class MarkupBuilder : ITextStyleFormatter
                 return "<s>";
         }
         // There is no case for Font or the font attributes; those go through BuildFontTag instead.
-        throw new ArgumentOutOfRangeException(Resources.StrtSettingsParser_CloseTag_key);
+        throw new ArgumentOutOfRangeException(Resources.MarkupBuilder_NoTag);
     }
 
     /// <summary>
     /// True for simple styles; false only for the three font attributes, which are merged into one
     /// font tag.
     /// </summary>
-    private bool Contains(TextStyle key)
+    private bool IsSimpleStyle(TextStyle key)
     {
         switch (key)
         {

@@ -26,17 +26,17 @@ internal static class Resources
     /// <summary>
     /// Message for a style that has no tag.
     /// </summary>
-    internal static string StrtSettingsParser_CloseTag_key
+    internal static string MarkupBuilder_NoTag
     {
-        get { return ResourceManager.GetString("StrtSettingsParser_CloseTag_key", Culture); }
+        get { return ResourceManager.GetString("MarkupBuilder_NoTag", Culture); }
     }
 
     /// <summary>
     /// Format with the style, whether it is set and its value.
     /// </summary>
-    internal static string SubTableEntry_ToString_State___0_____1___Property___2_
+    internal static string StyleComparer_ToString
     {
-        get { return ResourceManager.GetString("SubTableEntry_ToString_State___0_____1___Property___2_", Culture); }
+        get { return ResourceManager.GetString("StyleComparer_ToString", Culture); }
     }
 
     internal static string Processor_FolderNotFound

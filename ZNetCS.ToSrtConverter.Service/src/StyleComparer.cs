@@ -34,7 +34,7 @@ internal sealed class StyleComparer : IStyledSpan, IEqualityComparer<IStyledSpan
 
     public override string ToString()
     {
-        return string.Format(Resources.SubTableEntry_ToString_State___0_____1___Property___2_, Style, IsStyleSet, Value);
+        return string.Format(Resources.StyleComparer_ToString, Style, IsStyleSet, Value);
     }
 
     #endregion

@@ -40,7 +40,7 @@ internal sealed class ConverterCli
       var movies = processor.ProcessFolders();
       // Only movies with at least one subtitle that is not already SRT are passed on, so movies
       // with only SRT subtitles or none are skipped.
-      processor.ProcessMovies(movies.Where(movie => movie.Subtitles.Any(subt => subt.Type != SubtitleType.SubRip)));
+      processor.ProcessMovies(movies.Where(movie => movie.Subtitles.Any(subtitle => subtitle.Type != SubtitleType.SubRip)));
 
       // The handlers are detached before the processor is disposed at the end of the using block.
       processor.ProgressChanged -= processor_ProgressChanged;
@@ -126,14 +126,14 @@ internal sealed class ConverterCli
       settings.DestinationEncodingName = parser.Single("-DestinationEncoding");
     }
 
-    bool encodingSet = false;
+    bool sourceEncodingSet = false;
     if (parser.Contains("-se"))
     {
-      encodingSet = true;
+      sourceEncodingSet = true;
       settings.SourceEncodingName = parser.Single("-se");
     }
 
-    if (parser.Contains("-SourceEncoding") && !encodingSet)
+    if (parser.Contains("-SourceEncoding") && !sourceEncodingSet)
     {
       settings.SourceEncodingName = parser.Single("-SourceEncoding");
     }

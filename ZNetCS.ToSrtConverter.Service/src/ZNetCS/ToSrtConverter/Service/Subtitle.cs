@@ -21,7 +21,7 @@ namespace ZNetCS.ToSrtConverter.Service
         /// Starts true so a new subtitle counts as unverified until a positive frame rate is set or
         /// SetFpsUnverified clears it.
         /// </summary>
-        private bool addedSort = true;
+        private bool fpsUnverified = true;
 
         #endregion Private Fields
 
@@ -126,7 +126,7 @@ namespace ZNetCS.ToSrtConverter.Service
         /// <value>
         ///   <c>true</c> if FPS failed; otherwise, <c>false</c>.
         /// </value>
-        public bool FpsFailed { get { return addedSort ? Type == SubtitleType.MicroDvd : false; } }
+        public bool FpsFailed { get { return fpsUnverified ? Type == SubtitleType.MicroDvd : false; } }
 
         /// <summary>
         /// Sets the flag indicating whether the fps was not set explicitly.
@@ -136,7 +136,7 @@ namespace ZNetCS.ToSrtConverter.Service
         {
             // Only FpsFailed reads this flag, and only for MicroDvd subtitles. For any other type
             // the flag has no visible effect.
-            addedSort = value;
+            fpsUnverified = value;
         }
 
         /// <summary>

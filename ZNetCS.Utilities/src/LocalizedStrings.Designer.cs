@@ -36,19 +36,19 @@ internal sealed class LocalizedStrings {
         resourceCulture = culture;
     }
 
-    internal static string GetText01() {
+    internal static string GetCannotAdd() {
         return GetResourceManager().GetString(ResourceText.hh(1451508199), resourceCulture);
     }
 
-    internal static string GetText02() {
+    internal static string GetCannotRemove() {
         return GetResourceManager().GetString(ResourceText.hh(1451508180), resourceCulture);
     }
 
-    internal static string GetText03() {
+    internal static string GetTypeIsNotEnum() {
         return GetResourceManager().GetString(ResourceText.hh(1451507973), resourceCulture);
     }
 
-    internal static string GetText04() {
+    internal static string GetDefaultExceptionMessage() {
         return GetResourceManager().GetString(ResourceText.hh(1451508081), resourceCulture);
     }
 

@@ -36,7 +36,7 @@ namespace ZNetCS.Utilities.Extensions
             // happens at run time and applies before any conversion is tried.
             if (!typeof(T).IsEnum)
             {
-                throw new ArgumentException(LocalizedStrings.GetText03());
+                throw new ArgumentException(LocalizedStrings.GetTypeIsNotEnum());
             }
 
             try
@@ -48,7 +48,7 @@ namespace ZNetCS.Utilities.Extensions
             }
             catch (Exception ex)
             {
-                throw new ArgumentException(string.Format(LocalizedStrings.GetText01(), typeof(T).Name), ex);
+                throw new ArgumentException(string.Format(LocalizedStrings.GetCannotAdd(), typeof(T).Name), ex);
             }
         }
 
@@ -76,7 +76,7 @@ namespace ZNetCS.Utilities.Extensions
         {
             if (!typeof(T).IsEnum)
             {
-                throw new ArgumentException(LocalizedStrings.GetText03());
+                throw new ArgumentException(LocalizedStrings.GetTypeIsNotEnum());
             }
 
             try
@@ -115,7 +115,7 @@ namespace ZNetCS.Utilities.Extensions
         {
             if (!typeof(T).IsEnum)
             {
-                throw new ArgumentException(LocalizedStrings.GetText03());
+                throw new ArgumentException(LocalizedStrings.GetTypeIsNotEnum());
             }
 
             try
@@ -153,7 +153,7 @@ namespace ZNetCS.Utilities.Extensions
         {
             if (!typeof(T).IsEnum)
             {
-                throw new ArgumentException(LocalizedStrings.GetText03());
+                throw new ArgumentException(LocalizedStrings.GetTypeIsNotEnum());
             }
 
             try
@@ -164,7 +164,7 @@ namespace ZNetCS.Utilities.Extensions
             }
             catch (Exception ex)
             {
-                throw new ArgumentException(string.Format(LocalizedStrings.GetText02(), typeof(T).Name), ex);
+                throw new ArgumentException(string.Format(LocalizedStrings.GetCannotRemove(), typeof(T).Name), ex);
             }
         }
 

@@ -29,7 +29,7 @@ namespace ZNetCS.Utilities.Extensions
         /// <summary>
         /// The regular expression that splits a string into text and digit runs, compiled.
         /// </summary>
-        private static readonly Regex replaceWith = new Regex(@"(\d+)", RegexOptions.Compiled);
+        private static readonly Regex digitRuns = new Regex(@"(\d+)", RegexOptions.Compiled);
 
         #endregion
 
@@ -109,7 +109,7 @@ namespace ZNetCS.Utilities.Extensions
 
             // The captured digit runs stay in the result, so text and number parts alternate and
             // "Episode 10" gives "Episode ", 10, "". Null is treated as an empty string.
-            return replaceWith.Split(str).Select(naturalSortConvert);
+            return digitRuns.Split(str).Select(naturalSortConvert);
         }
 
         /// <summary>

@@ -23,9 +23,9 @@ namespace ZNetCS.Utilities.IO.Logging
         private volatile bool isCanceling;
 
         /// <summary>
-        /// Whether or not the instance is currently executing logging tasks.
+        /// Whether or not the worker is waiting for entries, between two batches.
         /// </summary>
-        private bool isExecuting;
+        private bool isWaiting;
 
         /// <summary>
         /// The event object.
@@ -55,22 +55,22 @@ namespace ZNetCS.Utilities.IO.Logging
             {
                 while (!this.isCanceling)
                 {
-                    this.isExecuting = true;
-                    // The worker wakes on Set or every 5 seconds. isExecuting is true only while
+                    this.isWaiting = true;
+                    // The worker wakes on Set or every 5 seconds. isWaiting is true only while
                     // the worker is waiting, and Flush relies on that.
                     this.reset.WaitOne(5000, true);
-                    this.isExecuting = false;
+                    this.isWaiting = false;
 
-                    Queue<Action> q;
+                    Queue<Action> batch;
                     lock (this.queue)
                     {
                         // The batch is copied and the shared queue cleared under the lock, so the
                         // actions run outside the lock and AppendLog never blocks on file I/O.
-                        q = new Queue<Action>(this.queue);
+                        batch = new Queue<Action>(this.queue);
                         this.queue.Clear();
                     }
 
-                    foreach (Action item in q)
+                    foreach (Action item in batch)
                     {
                         try
                         {
@@ -161,7 +161,7 @@ namespace ZNetCS.Utilities.IO.Logging
         {
             // Polls every millisecond until the worker is waiting. It does not wait for the queue
             // to drain.
-            while (!this.isExecuting)
+            while (!this.isWaiting)
             {
                 Thread.Sleep(1);
             }

@@ -76,7 +76,7 @@ namespace ZNetCS.Utilities.IO.Logging
 
             // A null or whitespace message is replaced by localized text, and the exception block
             // follows it directly with a trailing newline.
-            LogError(String.Format("{0}{1}{2}", (message.IsNullOrWhiteSpace()) == true ? LocalizedStrings.GetText04() : message, exceptionbuilder, Environment.NewLine), category);
+            LogError(String.Format("{0}{1}{2}", message.IsNullOrWhiteSpace() ? LocalizedStrings.GetDefaultExceptionMessage() : message, exceptionbuilder, Environment.NewLine), category);
         }
 
         public void LogInformation(string message)

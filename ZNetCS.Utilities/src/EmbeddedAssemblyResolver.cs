@@ -60,8 +60,7 @@ internal static class EmbeddedAssemblyResolver
         // lock.
         if (Map == null)
         {
-            Assembly local = CurrentAssembly;
-            Monitor.Enter(local);
+            Monitor.Enter(CurrentAssembly);
             try
             {
                 if (Map == null)
@@ -71,15 +70,13 @@ internal static class EmbeddedAssemblyResolver
                     // Entries are separated by ':', and within an entry the first '|' part is the
                     // assembly and the rest are resource names.
                     var components = res.Split(new[] { ':' });
-                    int length = components.Length;
                     var map = new Dictionary<string, LazyAssembly>(3, StringComparer.Ordinal);
-                    for (int i = 0; i < length; i++)
+                    for (int i = 0; i < components.Length; i++)
                     {
                         string component = components[i];
                         string[] parts = component.Split(new[] { '|' });
                         var segment = new LazyAssembly(parts[0]);
-                        int count = parts.Length;
-                        for (int j = 1; j != count; j++)
+                        for (int j = 1; j != parts.Length; j++)
                         {
                             string key = parts[j];
                             // Add throws on a duplicate resource name. A resource name listed
@@ -94,7 +91,7 @@ internal static class EmbeddedAssemblyResolver
             }
             finally
             {
-                Monitor.Exit(local);
+                Monitor.Exit(CurrentAssembly);
             }
         }
     }
@@ -105,12 +102,10 @@ internal static class EmbeddedAssemblyResolver
         {
             var trace = new StackTrace();
             StackFrame[] frames = trace.GetFrames();
-            const int startIndex = 2; // Frames[0] = us; Fames[1] = Caller of us.
-            int framesLength = frames.Length;
-            for (int i = startIndex; i < framesLength; i++)
+            const int startIndex = 2; // Frames[0] = us; Frames[1] = Caller of us.
+            for (int i = startIndex; i < frames.Length; i++)
             {
-                StackFrame frame = frames[i];
-                if (frame.GetMethod().Module.Assembly == CurrentAssembly)
+                if (frames[i].GetMethod().Module.Assembly == CurrentAssembly)
                 {
                     return true;
                 }
@@ -155,8 +150,7 @@ internal static class EmbeddedAssemblyResolver
             // volatile field publishes it.
             if (reflectedAssembly == null)
             {
-                LazyAssembly local = this;
-                Monitor.Enter(local);
+                Monitor.Enter(this);
                 try
                 {
                     if (reflectedAssembly == null)
@@ -166,7 +160,7 @@ internal static class EmbeddedAssemblyResolver
                 }
                 finally
                 {
-                    Monitor.Exit(local);
+                    Monitor.Exit(this);
                 }
             }
             return reflectedAssembly;

@@ -145,7 +145,7 @@ namespace ZNetCS.Utilities.Extensions
             // Tests every candidate from 1 to i, so the cost grows linearly with i. Zero or a
             // negative i gives an empty sequence. Evaluation is deferred until the result is
             // enumerated.
-            return Enumerable.Range(1, i).Where(candidate => candidate.Divides(i)).Select(candidate => candidate);
+            return Enumerable.Range(1, i).Where(candidate => candidate.Divides(i));
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace ZNetCS.Utilities.Extensions
         {
             // Candidates never exceed i, so the cast back to short cannot overflow; a negative i
             // makes Range throw.
-            return Enumerable.Range(1, i).Where(candidate => candidate.Divides((int)i)).Select(candidate => (short)candidate);
+            return Enumerable.Range(1, i).Where(candidate => candidate.Divides(i)).Select(candidate => (short)candidate);
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace ZNetCS.Utilities.Extensions
         {
             // Candidates are at most 255, so the cast back to byte is lossless; a value of 0
             // yields an empty sequence.
-            return Enumerable.Range(1, i).Where(candidate => candidate.Divides((int)i)).Select(candidate => (byte)candidate);
+            return Enumerable.Range(1, i).Where(candidate => candidate.Divides(i)).Select(candidate => (byte)candidate);
         }
     }
 }

@@ -205,7 +205,7 @@ namespace ZNetCS.Utilities.IO.Logging
                 // UTF-8 without a byte order mark, so appending to an existing file does not
                 // insert a BOM partway through.
                 var encoding = cloneWithReplacementFallback(new UTF8Encoding(false));
-                string path = (string)this.pathPartial;
+                string path = this.pathPartial;
                 // At most two attempts. An IOException, such as the file being locked by another
                 // process, retries once with a unique name like 2024-03-17.log.<guid>.partial.
                 // Other errors stop at once.
@@ -220,7 +220,7 @@ namespace ZNetCS.Utilities.IO.Logging
                     }
                     catch (IOException)
                     {
-                        path = (string)this.directory.Combine(string.Format("{0}.{1}{2}", this.pathPartial.FileNameWithoutExtension, Guid.NewGuid().ToString("N"), this.pathPartial.Extension));
+                        path = this.directory.Combine(string.Format("{0}.{1}{2}", this.pathPartial.FileNameWithoutExtension, Guid.NewGuid().ToString("N"), this.pathPartial.Extension));
                         continue;
                     }
                     catch (UnauthorizedAccessException)

@@ -12,7 +12,6 @@ using System.Windows.Forms;
 
 using ZNetCS.ToSrtConverter.Service;
 using ZNetCS.Utilities.Collections;
-using ZNetCS.Utilities.IO;
 
 /// <content>Provides the <see cref="SettingsForm" /> class.</content>
 internal sealed class SettingsForm : Form
@@ -463,12 +462,12 @@ internal sealed class SettingsForm : Form
             {
                 if (this.settings.DestinationPath != null && this.settings.DestinationPath.IsDirectory)
                 {
-                    dialog.SelectedPath = (String)this.settings.DestinationPath;
+                    dialog.SelectedPath = this.settings.DestinationPath;
                 }
 
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    this.settings.DestinationPath = (Path)dialog.SelectedPath;
+                    this.settings.DestinationPath = dialog.SelectedPath;
                 }
             }
         }
@@ -478,12 +477,12 @@ internal sealed class SettingsForm : Form
             {
                 if (this.settings.BackupPath != null && this.settings.BackupPath.IsDirectory)
                 {
-                    dialog.SelectedPath = (String)this.settings.BackupPath;
+                    dialog.SelectedPath = this.settings.BackupPath;
                 }
 
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    this.settings.BackupPath = (Path)dialog.SelectedPath;
+                    this.settings.BackupPath = dialog.SelectedPath;
                 }
             }
         }
@@ -498,12 +497,12 @@ internal sealed class SettingsForm : Form
 
                 if (this.settings.MediaInfoExePath != null && this.settings.MediaInfoExePath.IsFile)
                 {
-                    dialog.FileName = (String)this.settings.MediaInfoExePath;
+                    dialog.FileName = this.settings.MediaInfoExePath;
                 }
 
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    this.settings.MediaInfoExePath = (Path)dialog.FileName;
+                    this.settings.MediaInfoExePath = dialog.FileName;
                 }
             }
         }
@@ -565,12 +564,12 @@ internal sealed class SettingsForm : Form
         {
             if (path.Path != null && path.Path.IsDirectory)
             {
-                dialog.SelectedPath = (String)path.Path;
+                dialog.SelectedPath = path.Path;
             }
 
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
-                path.Path = (Path)dialog.SelectedPath;
+                path.Path = dialog.SelectedPath;
             }
         }
     }

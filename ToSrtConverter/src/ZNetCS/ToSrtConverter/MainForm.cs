@@ -393,7 +393,7 @@ namespace ZNetCS.ToSrtConverter
 					switch (args.ColumnIndex)
 					{
 						case 0:
-							args.ToolTipText = (String)movie.FullPath;
+							args.ToolTipText = movie.FullPath;
 							break;
 					}
 				}
@@ -404,7 +404,7 @@ namespace ZNetCS.ToSrtConverter
 					switch (args.ColumnIndex)
 					{
 						case 0:
-							args.ToolTipText = (String)subtitle.FullPath;
+							args.ToolTipText = subtitle.FullPath;
 							break;
 					}
 				}

@@ -33,9 +33,9 @@ namespace ZNetCS.Api.Microsoft
         /// </summary>
         WsExOverlappedWindow = (WsExWindowEdge | WsExClientEdge),
         /// <summary>
-        /// Decimal 392 is 0x188, which is 0x100 | 0x80 | 0x08 from the members above.
+        /// Combined value: 0x100 | 0x80 | 0x08 = 0x188.
         /// </summary>
-        WsExPaletteWindow = 392,
+        WsExPaletteWindow = (WsExWindowEdge | WsExToolWindow | WsExTopMost),
         WsExLayered = 0x00080000
     }
 

@@ -3,7 +3,7 @@ namespace ZNetCS.Api.Microsoft
     /// <summary>
     /// Maximized caption states, numbered from 1.
     /// </summary>
-    public enum ThemeWindoMaxCaptionState
+    public enum ThemeWindowMaxCaptionState
     {
         MxcsActive = 1,
         MxcsInactive = 2,

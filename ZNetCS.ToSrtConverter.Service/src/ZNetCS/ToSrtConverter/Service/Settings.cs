@@ -391,7 +391,7 @@ namespace ZNetCS.ToSrtConverter.Service
 		/// .NET Framework, Members under Mono); returns null when nothing unknown was read or neither
 		/// member exists.
 		/// </summary>
-		private IList CheckForExtensionDataMembers()
+		private IList GetExtensionDataMembers()
 		{
 			PropertyInfo dataPropertyInfo = typeof(ExtensionDataObject).GetProperty("DataMemberList", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public)
 				?? typeof(ExtensionDataObject).GetProperty("Members", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public);
@@ -445,7 +445,7 @@ namespace ZNetCS.ToSrtConverter.Service
 			}
 
 			// Members left over from older file layouts are carried over below.
-			IList members = CheckForExtensionDataMembers();
+			IList members = GetExtensionDataMembers();
 			if (members == null)
 			{
 				return;

@@ -47,6 +47,10 @@ internal sealed class ConverterCli
       processor.Error -= processor_Error;
       processor.CriticalError -= processor_Error;
     }
+
+    // The file logger writes on a background thread; disposing it writes the queued entries
+    // before the process ends.
+    logger.Dispose();
   }
 
   /// <summary>

@@ -55,6 +55,19 @@ public class ConsoleProgramTests
     }
 
     [Fact]
+    public void ErrorReachesTheLogBeforeTheProgramEnds()
+    {
+        using (var folder = new TempFolder())
+        {
+            string output = Run(folder, null, "-sp", folder.Root + "/missing");
+
+            Assert.Contains("The folder " + folder.Root + "/missing does not exist.", output);
+            string log = Directory.GetFiles(Path.Combine(folder.Root, "program"), "*.log.partial")[0];
+            Assert.Contains(output.Trim(), File.ReadAllText(log));
+        }
+    }
+
+    [Fact]
     public void OptionsOverrideTheSavedSettings()
     {
         using (var folder = new TempFolder())
